@@ -1,0 +1,124 @@
+using DigitalDBA.Task;
+
+namespace DigitalDBA.Notification
+{
+	/// <summary>
+	/// Builds a default, disabled rule for the task and result placed in the static Task and
+	/// TaskResult properties, so both must be set before Build is called.
+	/// </summary>
+	public class NotificationRuleBuilder
+	{
+		
+
+		#region Default Notification Rule Builders
+
+		public static DigitalDBA.Task.TaskResultValue TaskResult
+		{
+			get { return (taskResult); }
+			set { taskResult = value; }
+		}
+	
+		public static ITask Task
+		{
+			get { return task; }
+			set { task = value; }
+			
+		}	
+		
+		private static DigitalDBA.Task.TaskResultValue taskResult;
+		private static ITask task;
+
+
+		/// <summary>
+		/// Task must be non-null. A task type not named below yields a bare rule with only the
+		/// defaults from the constructor.
+		/// </summary>
+		public static NotificationRule Build()
+		{
+			//An instance of a NotificationRule that will be returned by this method
+			//after it has been built
+			NotificationRule u = new NotificationRule();
+			
+			//Build NotificationRules based on the intended Task
+			switch(task.GetType().ToString())
+			{
+				#region CheckMDBTask
+				// Build a NotificationRule for the CheckMDBTask
+				case "DigitalDBA.Task.CheckMDBTask":
+					if (taskResult == TaskResultValue.Ok)
+					{
+						u.RuleName = "Check Success";
+						u.Condition = "[ResultValue]=='Ok'";
+					}
+					else
+					{
+						u.RuleName = "Check Failure";
+						// Any result other than Ok gets the failure rule; FailureCount<=1 limits
+						// it to the first failure in a row.
+						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+		
+					}
+					// EventType is the enum name of the result, for example "Ok" or "Error".
+					u.EventType = taskResult.ToString();
+					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					u.Template = new NotificationTemplate();
+					u.TaskID = task.TaskID;
+					// Default rules are created disabled and send nothing until someone turns them
+					// on.
+					u.Enabled = false;
+					break;
+				#endregion
+
+				#region BackupMDBTask
+				// Build a NotificationRule for the BackupMDBTask
+				case "DigitalDBA.Task.BackupMDBTask":
+					if (taskResult == TaskResultValue.Ok)
+					{
+						u.RuleName = "Backup Success";
+						u.Condition = "[ResultValue]=='Ok'";
+					}
+					else
+					{
+						u.RuleName = "Backup Failure";
+						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+		
+					}
+					u.EventType = taskResult.ToString();
+					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					u.Template = new NotificationTemplate();
+					u.TaskID = task.TaskID;
+					u.Enabled = false;
+					break;
+				#endregion
+
+				#region CompactMDBTask
+				// Build a NotificationRule for the CompactMDBTask
+				case "DigitalDBA.Task.CompactMDBTask":
+					if (taskResult == TaskResultValue.Ok)
+					{
+						u.RuleName = "Compact Success";
+						u.Condition = "[ResultValue]=='Ok'";
+					}
+					else
+					{
+						u.RuleName = "Compact Failure";
+						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+		
+					}
+					u.EventType = taskResult.ToString();
+					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					u.Template = new NotificationTemplate();
+					u.TaskID = task.TaskID;
+					u.Enabled = false;
+					break;
+				#endregion
+					
+			}//end:switch
+			
+			//Return the created NotificationRule
+			return u;
+			
+		}//Build()
+		#endregion
+	}
+}
