@@ -59,62 +59,66 @@ namespace DigitalDBA
 
 		private void LoadFromConfigFile()
 		{
-			lock (mdbsLock)
+			// Loads from two threads at start share the one connection, so they take connLock too.
+			lock (connLock)
 			{
-				// The list is replaced before loading, so on any failure readers see an empty or
-				// partial list, never stale entries.
-				mdbs = new ArrayList();
-			}
-			IDbCommand command = null;
-			try
-			{
-				// A connection that is still opening gets a single short wait; it is not retried
-				// after that.
-				if (conn.State == ConnectionState.Connecting)
+				lock (mdbsLock)
 				{
-					Thread.Sleep(200);
+					// The list is replaced before loading, so on any failure readers see an empty or
+					// partial list, never stale entries.
+					mdbs = new ArrayList();
 				}
-				if (conn.State == ConnectionState.Closed || conn.State == ConnectionState.Broken)
+				IDbCommand command = null;
+				try
 				{
-					conn.Open();
-				}
-				command = ProviderFactory.CreateCommand(conn);
-				command.CommandType = CommandType.StoredProcedure;
-				command.CommandText = "qryMDBs";
-				using (IDataReader reader = command.ExecuteReader())
-				{
-					while (reader.Read())
+					// A connection that is still opening gets a single short wait; it is not retried
+					// after that.
+					if (conn.State == ConnectionState.Connecting)
 					{
-						// The MDB constructor throws if the file is missing, and the catch below
-						// then ends loading, so every row after it is dropped as well.
-						MDB mdb = new MDB((string)reader["FilePath"]);
-						mdb.MDBID = Convert.ToInt32(reader["MDBID"]);
-						mdb.DBName = Convert.ToString(reader["DBName"]);
-						mdb.Secure = Convert.ToBoolean(reader["Secure"]);
-						mdb.WorkGroupFile = Convert.ToString(reader["WorkGroupFile"]);
-						mdb.WorkGroupUser = Convert.ToString(reader["WorkGroupUser"]);
-						mdb.WorkGroupUserPassword = Convert.ToString(reader["WorkGroupUserPassword"]);
-						mdb.BackupLocation = Convert.ToString(reader["BackupLocation"]);
-						mdb.DBPassword = Convert.ToString(reader["DBPassword"]);
-						mdb.DBSecurity = Convert.ToBoolean(reader["DBSecurity"]);
-						mdb.JetVersion = Convert.ToString(reader["JetVersion"]);
-						mdb.ZipBackup = Convert.ToBoolean(reader["ZipBackup"]);
-						mdb.AutoRepair = Convert.ToBoolean(reader["AutoRepair"]);
-						mdb.NumberOfBackups = Convert.ToInt32(reader["NumberOfBackups"]);
-						// Rows are appended in the order the query returns them; RemoveMDB
-						// binary-searches by MDBID, so it relies on that order being ascending by
-						// ID.
-						MDBs.Add(mdb);
+						Thread.Sleep(200);
+					}
+					if (conn.State == ConnectionState.Closed || conn.State == ConnectionState.Broken)
+					{
+						conn.Open();
+					}
+					command = ProviderFactory.CreateCommand(conn);
+					command.CommandType = CommandType.StoredProcedure;
+					command.CommandText = "qryMDBs";
+					using (IDataReader reader = command.ExecuteReader())
+					{
+						while (reader.Read())
+						{
+							// The MDB constructor throws if the file is missing, and the catch below
+							// then ends loading, so every row after it is dropped as well.
+							MDB mdb = new MDB((string)reader["FilePath"]);
+							mdb.MDBID = Convert.ToInt32(reader["MDBID"]);
+							mdb.DBName = Convert.ToString(reader["DBName"]);
+							mdb.Secure = Convert.ToBoolean(reader["Secure"]);
+							mdb.WorkGroupFile = Convert.ToString(reader["WorkGroupFile"]);
+							mdb.WorkGroupUser = Convert.ToString(reader["WorkGroupUser"]);
+							mdb.WorkGroupUserPassword = Convert.ToString(reader["WorkGroupUserPassword"]);
+							mdb.BackupLocation = Convert.ToString(reader["BackupLocation"]);
+							mdb.DBPassword = Convert.ToString(reader["DBPassword"]);
+							mdb.DBSecurity = Convert.ToBoolean(reader["DBSecurity"]);
+							mdb.JetVersion = Convert.ToString(reader["JetVersion"]);
+							mdb.ZipBackup = Convert.ToBoolean(reader["ZipBackup"]);
+							mdb.AutoRepair = Convert.ToBoolean(reader["AutoRepair"]);
+							mdb.NumberOfBackups = Convert.ToInt32(reader["NumberOfBackups"]);
+							// Rows are appended in the order the query returns them; RemoveMDB
+							// binary-searches by MDBID, so it relies on that order being ascending by
+							// ID.
+							MDBs.Add(mdb);
+						}
 					}
 				}
-			}
-			catch (Exception e)
-			{
-				ExceptionLogger.Log(e);
-			}
-			finally
-			{
-				DBHelper.CloseCmdConnection(command);
+				catch (Exception e)
+				{
+					ExceptionLogger.Log(e);
+				}
+				finally
+				{
+					DBHelper.CloseCmdConnection(command);
+				}
 			}
 		}
 

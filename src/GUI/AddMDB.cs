@@ -291,6 +291,7 @@ namespace DigitalDBA.GUI
                 this.txtWkgpFilePath.Text = mdb.WorkGroupFile;
                 this.txtWkgpUserName.Text = mdb.WorkGroupUser;
                 this.txtWkgpUserPassword.Text = mdb.WorkGroupUserPassword;
+                this.textBox6.Text = mdb.DBPassword;
                 this.chkRepairIfCorrupt.Checked = mdb.AutoRepair;
                 this.txtBackupCopies.Text = mdb.NumberOfBackups.ToString();
                 this.txtBackupLocation.Text = mdb.BackupLocation;
@@ -418,6 +419,8 @@ namespace DigitalDBA.GUI
                 this.mdb.WorkGroupFile = this.txtWkgpFilePath.Text;
                 this.mdb.WorkGroupUser = this.txtWkgpUserName.Text;
                 this.mdb.WorkGroupUserPassword = this.txtWkgpUserPassword.Text;
+                this.mdb.DBPassword = this.textBox6.Text;
+                this.mdb.DBSecurity = this.textBox6.Text.Length > 0;
                 this.mdb.BackupLocation = this.txtBackupLocation.Text;
                 this.mdb.NumberOfBackups = Convert.ToInt32(this.txtBackupCopies.Text);
 
@@ -971,6 +974,7 @@ namespace DigitalDBA.GUI
             this.textBox6.Size = new System.Drawing.Size(176, 20);
             this.textBox6.TabIndex = 0;
             this.textBox6.Text = "";
+            this.textBox6.TextChanged += new System.EventHandler(this.setMDBDirty);
             this.textBox6.Enter += new System.EventHandler(this.textBox6_Enter);
             // 
             // label6

@@ -797,10 +797,10 @@ namespace DigitalDBA.GUI
 		private void CheckLicense(object sender, System.EventArgs e) {
 			License.License license = License.LicenseManager.CurrentLicense;
 
-			if (license.Type == LicenseType.DemoMode && license.Expired) {
+			if (license.Type == LicenseType.Demo && license.Expired) {
 				lblTrialMessage.Text = "Trial Mode: Expired.";
 			}
-			if (license.Type == LicenseType.DemoMode && !license.Expired) {
+			if (license.Type == LicenseType.Demo && !license.Expired) {
 				lblTrialMessage.Text = "Trial Mode: " + license.DaysRemaining + " days remaining.";
 			}
 

@@ -4,6 +4,7 @@ using DigitalDBA.Task;
 using DigitalDBA.Utility;
 using LumiSoft.Net.Mime;
 using LumiSoft.Net.SMTP.Client;
+using ExpressionParser;
 
 namespace DigitalDBA.Notification
 {
@@ -87,7 +88,7 @@ namespace DigitalDBA.Notification
 			
 				SMTP_Client smtpClient = new SMTP_Client();
 				
-				if (Option.ServerType == ConnectionType.SMTP_Relay)
+				if (Option.ServerType == MailServerType.BuiltIn)
 				{
 					smtpClient.UseSmartHost = false;
 					smtpClient.DnsServers  = new string[]{Option.DNSServerAddress};
@@ -106,7 +107,7 @@ namespace DigitalDBA.Notification
 				mime.To = rule.Recipients;
 				mime.From = Option.DefaultFromEmailAddress;
 
-				if (task.Result.ResultValue == TaskResultType.Success)
+				if (task.Result.ResultValue == TaskResultValue.Ok)
 				{
 					mime.Subject = "Digital DBA Notification - *OK*";
 				}
@@ -141,7 +142,7 @@ namespace DigitalDBA.Notification
 			
 				SMTP_Client smtpClient = new SMTP_Client();
 				
-				if (Option.ServerType == ConnectionType.SMTP_Relay)
+				if (Option.ServerType == MailServerType.BuiltIn)
 				{
 					smtpClient.UseSmartHost = false;
 					smtpClient.DnsServers  = new string[]{Option.DNSServerAddress};

@@ -190,11 +190,11 @@ namespace DigitalDBA.Notification
 					
 					//Add the list of recipients to the query
 					string recipients = "";
-					// Recipients are joined with no separator, so ["a@x","b@x"] is stored as
-					// "a@xb@x", and a null Recipients array throws here.
+					// Recipients are joined with commas, which LoadFromConfigFile splits on, so
+					// ["a@x","b@x"] is stored as "a@x,b@x"; a null Recipients array throws here.
 					foreach(string recipient in newNotificationRule.Recipients)
 					{
-						recipients = recipients + recipient;
+						recipients = (recipients.Length > 0) ? recipients + "," + recipient : recipient;
 					}
 				
 					IDataParameter par = DataTools.AddParameter(doInsert,"parRecipients",DbType.String);
@@ -339,7 +339,7 @@ namespace DigitalDBA.Notification
 					string recipients = "";
 					foreach(string recipient in updatedNotificationRule.Recipients)
 					{
-						recipients = recipients + recipient;
+						recipients = (recipients.Length > 0) ? recipients + "," + recipient : recipient;
 					}
 				
 					IDataParameter par = DataTools.AddParameter(doUpdate,"parRecipients",DbType.String);

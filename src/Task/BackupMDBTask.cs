@@ -110,7 +110,7 @@ namespace DigitalDBA.Task
 					failurecount = 0;
 					Result.AdditionalInformation = "";
 					result.ResultValue = TaskResultValue.Ok;
-					status = TaskStatus.Completed;
+					this.Status = TaskStatus.Completed;
 				}
 				else
 				{

@@ -129,7 +129,7 @@ namespace DigitalDBA.Task
 				failurecount++;
 				Result.AdditionalInformation += e.Message.ToString();
 				Result.ResultValue = TaskResultValue.Error;
-				status = TaskStatus.Aborted;
+				Status = TaskStatus.Aborted;
 			}
 			finally
 			{

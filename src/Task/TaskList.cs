@@ -3,8 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using DigitalDBA.Task;
-using DigitalDBA.Log;
-using DigitalDBA.Graph;
 using DigitalDBA.Notification;
 using Mono.Data;	
 

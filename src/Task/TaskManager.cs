@@ -39,7 +39,7 @@ namespace DigitalDBA.Task
 						}
 						System.Threading.Thread.Sleep(1500);
 					}
-					if (!((DigitalDBA.License.LicenseManager.CurrentLicense.Type==DigitalDBA.License.LicenseType.Full) || ((DigitalDBA.License.LicenseManager.CurrentLicense.Type==DigitalDBA.License.LicenseType.Trial) && (!DigitalDBA.License.LicenseManager.CurrentLicense.Expired))))
+					if (!((DigitalDBA.License.LicenseManager.CurrentLicense.Type==DigitalDBA.License.LicenseType.Full) || ((DigitalDBA.License.LicenseManager.CurrentLicense.Type==DigitalDBA.License.LicenseType.Demo) && (!DigitalDBA.License.LicenseManager.CurrentLicense.Expired))))
 						break;
 				}
 			} 
@@ -55,7 +55,7 @@ namespace DigitalDBA.Task
 		public static void task_Abort(object sender, EventArgs e)
 		{   
 			// Set Task LastRunOutcome on Abort			
-			TaskList.Update(Nexttask);
+			TaskList.Update((ITask) sender);
 		}
        
 		public static void task_Complete(object sender, EventArgs e)

@@ -1,5 +1,3 @@
-using DigitalDBA.Monitor;
-
 namespace DigitalDBA.Task
 {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using Mono.Data;
-using DigitalDBA.Log;
 
 namespace DigitalDBA.Utility
 {
