@@ -130,14 +130,16 @@ namespace DigitalDBA.Tests
 		{
 			string dir = Helpers.NewFolder();
 			MDB mdb = new MDB(Helpers.NewDatabase(dir, "Sales.mdb"));
-			mdb.BackupLocation = dir;
 			MDBList.Add(mdb);
 			BackupMDBTask task = new BackupMDBTask("Backup");
 			task.AccessDB = mdb;
 			TaskList.Add(task);
 			int aborted = 0;
 			task.Abort += delegate { aborted++; };
-			File.Delete(mdb.FilePath);
+			task.AccessDB = new MDB();
+			task.AccessDB.MDBID = mdb.MDBID;
+			task.AccessDB.FilePath = Path.Combine(dir, "Gone.mdb");
+			task.AccessDB.BackupLocation = dir;
 
 			task.Execute();
 			task.Execute();
