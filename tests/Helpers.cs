@@ -135,6 +135,23 @@ namespace DigitalDBA.Tests
 		}
 
 		/// <summary>
+		/// A backup task of a new database, both stored as the program stores them, which also
+		/// hooks the task's events.
+		/// </summary>
+		public static Task.BackupMDBTask StoredBackupTask()
+		{
+			string dir = NewFolder();
+			MDB mdb = new MDB(NewDatabase(dir, "Sales.mdb"));
+			mdb.BackupLocation = dir;
+			MDBList.Add(mdb);
+			Task.BackupMDBTask task = new Task.BackupMDBTask("Backup");
+			task.AccessDB = mdb;
+			task.TaskName = "Backup Sales.mdb";
+			Task.TaskList.Add(task);
+			return task;
+		}
+
+		/// <summary>
 		/// The database dialog in Add mode, filled for the file with its three tasks on, and OK
 		/// clicked, as a user adds a database; returns the stored database.
 		/// </summary>

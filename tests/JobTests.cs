@@ -176,14 +176,7 @@ namespace DigitalDBA.Tests
 				Option.ServerType = MailServerType.SMTP;
 				Option.SMTPServerAddress = "127.0.0.1";
 				Option.SMTPServerPort = smtp.Port.ToString();
-				string dir = Helpers.NewFolder();
-				MDB mdb = new MDB(Helpers.NewDatabase(dir, "Sales.mdb"));
-				mdb.BackupLocation = dir;
-				MDBList.Add(mdb);
-				BackupMDBTask task = new BackupMDBTask("Backup");
-				task.AccessDB = mdb;
-				task.TaskName = "Backup Sales.mdb";
-				TaskList.Add(task);
+				BackupMDBTask task = Helpers.StoredBackupTask();
 				NotificationRuleBuilder.Task = task;
 				NotificationRuleBuilder.TaskResult = TaskResultValue.Ok;
 				NotificationRule rule = NotificationRuleBuilder.Build();

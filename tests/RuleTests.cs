@@ -78,12 +78,7 @@ namespace DigitalDBA.Tests
 		[Fact]
 		public void RecipientsAreReadBackAsTheyWereWritten()
 		{
-			string dir = Helpers.NewFolder();
-			MDB mdb = new MDB(Helpers.NewDatabase(dir, "Sales.mdb"));
-			MDBList.Add(mdb);
-			BackupMDBTask task = new BackupMDBTask("Backup");
-			task.AccessDB = mdb;
-			TaskList.Add(task);
+			BackupMDBTask task = Helpers.StoredBackupTask();
 			NotificationRule rule = new NotificationRule();
 			rule.TaskID = task.TaskID;
 			rule.Recipients = new[] { "a@x.test", " b@y.test" };
@@ -128,16 +123,13 @@ namespace DigitalDBA.Tests
 		[Fact]
 		public void ABackupOfAMissingFileCountsAndStoresItsFailures()
 		{
-			string dir = Helpers.NewFolder();
-			MDB mdb = new MDB(Helpers.NewDatabase(dir, "Sales.mdb"));
-			MDBList.Add(mdb);
-			BackupMDBTask task = new BackupMDBTask("Backup");
-			task.AccessDB = mdb;
-			TaskList.Add(task);
+			BackupMDBTask task = Helpers.StoredBackupTask();
 			int aborted = 0;
 			task.Abort += delegate { aborted++; };
+			string dir = task.AccessDB.BackupLocation;
+			int id = task.AccessDB.MDBID;
 			task.AccessDB = new MDB();
-			task.AccessDB.MDBID = mdb.MDBID;
+			task.AccessDB.MDBID = id;
 			task.AccessDB.FilePath = Path.Combine(dir, "Gone.mdb");
 			task.AccessDB.BackupLocation = dir;
 
