@@ -132,6 +132,8 @@ namespace DigitalDBA
 			DBAThread.Abort();
 			taskManagerThread.Abort();
 			notificationManagerThread.Abort();
+			// The tray icon goes before the message loop ends, not later in its finalizer.
+			monitorNotifyIcon.Visible = false;
 			base.ExitThread();
 		}
 

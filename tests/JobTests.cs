@@ -63,6 +63,7 @@ namespace DigitalDBA.Tests
 			Assert.Null(MDBList.GetMDBByID(mdb.MDBID));
 			Assert.Equal(0, Helpers.Config("SELECT COUNT(*) FROM MDBs WHERE MDBID = @id", mdb.MDBID));
 			Assert.Equal(0, Helpers.Config("SELECT COUNT(*) FROM Tasks WHERE DbID = @id", mdb.MDBID));
+			Assert.DoesNotContain(TaskList.Tasks.Cast<ITask>(), t => t.AccessDB != null && t.AccessDB.MDBID == mdb.MDBID);
 		}
 
 		[Fact]
