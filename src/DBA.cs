@@ -37,15 +37,15 @@ namespace DigitalDBA
 						Thread.Sleep(500);
 						continue;
 					}
+					// TaskManager queues a task up to 2 seconds before it is due: it waits here, still
+					// queued, for that due time, so each due time runs it once.
 					ITask task = (ITask) todoqueue.Peek();
 					DateTime due = task.DueDate;
-					task.Execute();
-					// TaskManager queues a task up to 2 seconds before it is due, so it stays
-					// queued until that due time has passed and each due time runs it once.
 					while (DateTime.Now < due && (due - DateTime.Now).TotalSeconds < 2)
 					{
 						Thread.Sleep(100);
 					}
+					task.Execute();
 					todoqueue.Dequeue();
 				}
 			}

@@ -1071,6 +1071,9 @@ namespace DigitalDBA.GUI
 			if(MessageBox.Show("Are you sure you want to remove this database?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				MDBList.RemoveMDB(MDBList.GetMDBByID( Convert.ToInt32(lvDatabases.SelectedItems[0].Text)));
+				// Its tasks went with it from Config.mdb; reading them again stops them here too.
+				TaskList.LoadFromConfigFile();
+				LoadTaskView();
 			}
 		}
 		#endregion
