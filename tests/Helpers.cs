@@ -22,19 +22,32 @@ namespace DigitalDBA.Tests
 	{
 		public FreshProgramFiles()
 		{
-			string dir = Application.StartupPath;
-			File.Copy(Path.Combine(dir, "fresh", "options.opt"), Path.Combine(dir, "options.opt"), true);
-			File.Copy(Path.Combine(dir, "fresh", "license.lic"), Path.Combine(dir, "license.lic"), true);
-			File.Delete(Path.Combine(dir, "Config.mdb"));
-			File.Delete(Path.Combine(dir, "error.txt"));
-			Sql(Path.Combine(dir, "Config.mdb"), File.ReadAllText(Path.Combine(dir, "fresh", "Config.sql")));
+			Lay(Application.StartupPath);
 			if (LicenseManager.CurrentLicense.Type == LicenseType.Uninitialized)
 			{
 				LicenseManager.InitializeTrialLicense();
 			}
 		}
 
-		public static object Sql(string file, string sql)
+		/// <summary>
+		/// The shipped options.opt and license.lic, a Config.mdb made from Config.sql, and no
+		/// error.txt, in the program folder dir.
+		/// </summary>
+		public static void Lay(string dir)
+		{
+			string fresh = Path.Combine(Application.StartupPath, "fresh");
+			File.Copy(Path.Combine(fresh, "options.opt"), Path.Combine(dir, "options.opt"), true);
+			File.Copy(Path.Combine(fresh, "license.lic"), Path.Combine(dir, "license.lic"), true);
+			File.Delete(Path.Combine(dir, "Config.mdb"));
+			File.Delete(Path.Combine(dir, "error.txt"));
+			Sql(Path.Combine(dir, "Config.mdb"), File.ReadAllText(Path.Combine(fresh, "Config.sql")));
+		}
+
+		/// <summary>
+		/// Runs sql on the SQLite file, with @id bound where the sql names it, and returns the first
+		/// value.
+		/// </summary>
+		public static object Sql(string file, string sql, long id = 0)
 		{
 			using (SqliteConnection conn = new SqliteConnection("Data Source=" + file))
 			{
@@ -42,6 +55,10 @@ namespace DigitalDBA.Tests
 				using (SqliteCommand cmd = conn.CreateCommand())
 				{
 					cmd.CommandText = sql;
+					if (sql.Contains("@id"))
+					{
+						cmd.Parameters.AddWithValue("@id", id);
+					}
 					return cmd.ExecuteScalar();
 				}
 			}
@@ -84,16 +101,7 @@ namespace DigitalDBA.Tests
 		/// </summary>
 		public static long Config(string sql, long id)
 		{
-			using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(Application.StartupPath, "Config.mdb")))
-			{
-				conn.Open();
-				using (SqliteCommand cmd = conn.CreateCommand())
-				{
-					cmd.CommandText = sql;
-					cmd.Parameters.AddWithValue("@id", id);
-					return Convert.ToInt64(cmd.ExecuteScalar());
-				}
-			}
+			return Convert.ToInt64(FreshProgramFiles.Sql(Path.Combine(Application.StartupPath, "Config.mdb"), sql, id));
 		}
 
 		public static T Field<T>(object owner, string name)

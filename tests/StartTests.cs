@@ -22,11 +22,7 @@ namespace DigitalDBA.Tests
 			{
 				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
 			}
-			File.Copy(Path.Combine(Application.StartupPath, "fresh", "options.opt"), Path.Combine(dir, "options.opt"), true);
-			File.Copy(Path.Combine(Application.StartupPath, "fresh", "license.lic"), Path.Combine(dir, "license.lic"), true);
-			File.Delete(Path.Combine(dir, "error.txt"));
-			File.Delete(Path.Combine(dir, "Config.mdb"));
-			FreshProgramFiles.Sql(Path.Combine(dir, "Config.mdb"), File.ReadAllText(Path.Combine(Application.StartupPath, "fresh", "Config.sql")));
+			FreshProgramFiles.Lay(dir);
 			ProcessStartInfo start = new ProcessStartInfo("mono", "DigitalDBA.exe");
 			start.WorkingDirectory = dir;
 			start.UseShellExecute = false;
