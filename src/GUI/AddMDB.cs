@@ -1125,6 +1125,7 @@ namespace DigitalDBA.GUI
             this.tabPageDatabaseInformation.Controls.Add(this.groupBox3);
             this.tabPageDatabaseInformation.Controls.Add(this.groupBox2);
             this.tabPageDatabaseInformation.Controls.Add(this.groupBox7);
+            this.tabPageDatabaseInformation.Controls.Add(this.groupBox1);
             this.tabPageDatabaseInformation.ImageIndex = 0;
             this.tabPageDatabaseInformation.Location = new System.Drawing.Point(4, 23);
             this.tabPageDatabaseInformation.Name = "tabPageDatabaseInformation";
@@ -1883,7 +1884,6 @@ namespace DigitalDBA.GUI
             this.Controls.Add(this.groupBox6);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.groupBox4);
-            this.Controls.Add(this.groupBox1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
