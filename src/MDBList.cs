@@ -88,9 +88,10 @@ namespace DigitalDBA
 					{
 						while (reader.Read())
 						{
-							// The MDB constructor throws if the file is missing, and the catch below
-							// then ends loading, so every row after it is dropped as well.
-							MDB mdb = new MDB((string)reader["FilePath"]);
+							// A file that has gone missing stays in the list, and so do the rows after
+							// it; its tasks then report it.
+							MDB mdb = new MDB();
+							mdb.FilePath = (string)reader["FilePath"];
 							mdb.MDBID = Convert.ToInt32(reader["MDBID"]);
 							mdb.DBName = Convert.ToString(reader["DBName"]);
 							mdb.Secure = Convert.ToBoolean(reader["Secure"]);
@@ -134,55 +135,66 @@ namespace DigitalDBA
 			}
 			IDbCommand command = null;
 			int newID = 0;
-			try
+			// The insert and the ID lookup run under the lock, as every other use of the
+			// connection does.
+			lock (connLock)
 			{
-				// Only the open and the command creation are under the lock; the insert and the ID
-				// lookup run outside it.
-				lock (connLock)
+				try
 				{
 					if (conn.State != ConnectionState.Open)
 					{
 						conn.Open();
 					}
 					command = ProviderFactory.CreateCommand(conn);
+					command.CommandType = CommandType.StoredProcedure;
+					command.CommandText = "qryAddMDB";
+					command.Transaction = command.Connection.BeginTransaction();
+					DataTools.AddParameter(command, "parDBName", DbType.String).Value = newMDB.DBName;
+					DataTools.AddParameter(command, "parFilePath", DbType.String).Value = newMDB.PhysicalFile.FullName;
+					DataTools.AddParameter(command, "parSecure", DbType.Boolean).Value = newMDB.Secure;
+					DataTools.AddParameter(command, "parWorkGroupFile", DbType.String).Value = newMDB.WorkGroupFile;
+					DataTools.AddParameter(command, "parWorkGroupUser", DbType.String).Value = newMDB.WorkGroupUser;
+					DataTools.AddParameter(command, "parWorkGroupUserPassword", DbType.String).Value = newMDB.WorkGroupUserPassword;
+					DataTools.AddParameter(command, "parDBSecurity", DbType.Boolean).Value = newMDB.DBSecurity;
+					DataTools.AddParameter(command, "parDBPassword", DbType.String).Value = newMDB.DBPassword;
+					DataTools.AddParameter(command, "parBackupLocation", DbType.String).Value = newMDB.BackupLocation;
+					DataTools.AddParameter(command, "parJetVersion", DbType.String).Value = newMDB.JetVersion;
+					DataTools.AddParameter(command, "parZipBackup", DbType.Boolean).Value = newMDB.ZipBackup;
+					DataTools.AddParameter(command, "parAutoRepair", DbType.Boolean).Value = newMDB.AutoRepair;
+					DataTools.AddParameter(command, "parNumberOfBackups", DbType.Int32).Value = newMDB.NumberOfBackups;
+					command.ExecuteNonQuery();
+					command.Transaction.Commit();
+					// The connection is closed before LastMDBInDB, which opens it again under the
+					// same lock.
+					command.Connection.Close();
+					// The new ID is read back as the last row in the table; the lock keeps any other
+					// insert from coming in between.
+					newID = LastMDBInDB();
+					newMDB.MDBID = newID;
+					MDBs.Add(newMDB);
+					if (MDBAdded != null)
+					{
+						MDBAdded(newMDB, null);
+					}
+					// A return of 0 means the insert failed and was logged, not an ID.
+					return newID;
 				}
-				command.CommandType = CommandType.StoredProcedure;
-				command.CommandText = "qryAddMDB";
-				command.Transaction = command.Connection.BeginTransaction();
-				DataTools.AddParameter(command, "parDBName", DbType.String).Value = newMDB.DBName;
-				DataTools.AddParameter(command, "parFilePath", DbType.String).Value = newMDB.PhysicalFile.FullName;
-				DataTools.AddParameter(command, "parSecure", DbType.Boolean).Value = newMDB.Secure;
-				DataTools.AddParameter(command, "parWorkGroupFile", DbType.String).Value = newMDB.WorkGroupFile;
-				DataTools.AddParameter(command, "parWorkGroupUser", DbType.String).Value = newMDB.WorkGroupUser;
-				DataTools.AddParameter(command, "parWorkGroupUserPassword", DbType.String).Value = newMDB.WorkGroupUserPassword;
-				DataTools.AddParameter(command, "parDBSecurity", DbType.Boolean).Value = newMDB.DBSecurity;
-				DataTools.AddParameter(command, "parDBPassword", DbType.String).Value = newMDB.DBPassword;
-				DataTools.AddParameter(command, "parBackupLocation", DbType.String).Value = newMDB.BackupLocation;
-				DataTools.AddParameter(command, "parJetVersion", DbType.String).Value = newMDB.JetVersion;
-				DataTools.AddParameter(command, "parZipBackup", DbType.Boolean).Value = newMDB.ZipBackup;
-				DataTools.AddParameter(command, "parAutoRepair", DbType.Boolean).Value = newMDB.AutoRepair;
-				DataTools.AddParameter(command, "parNumberOfBackups", DbType.Int32).Value = newMDB.NumberOfBackups;
-				command.ExecuteNonQuery();
-				command.Transaction.Commit();
-				// The connection is closed before LastMDBInDB, which opens it again under the
-				// lock.
-				command.Connection.Close();
-				// The new ID is read back as the last row in the table, so an insert from
-				// elsewhere in between would return the wrong ID.
-				newID = LastMDBInDB();
-				newMDB.MDBID = newID;
-				MDBs.Add(newMDB);
-				if (MDBAdded != null)
+				catch (Exception e)
 				{
-					MDBAdded(newMDB, null);
+					ExceptionLogger.Log(e);
+					return newID;
 				}
-				// A return of 0 means the insert failed and was logged, not an ID.
-				return newID;
-			}
-			catch (Exception e)
-			{
-				ExceptionLogger.Log(e);
-				return newID;
+				finally
+				{
+					if (command != null)
+					{
+						command.Dispose();
+					}
+					if (conn.State != ConnectionState.Closed)
+					{
+						conn.Close();
+					}
+				}
 			}
 		}
 

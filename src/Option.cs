@@ -160,6 +160,8 @@ namespace DigitalDBA
 				{
 					runKey.SetValue(keyName, appPath);
 				}
+				runKey.Close();
+				localMachine.Close();
 			}
 			catch (Exception e)
 			{
@@ -185,6 +187,8 @@ namespace DigitalDBA
 			{
 				// The false argument means a missing value causes no error.
 				runKey.DeleteValue(keyName, false);
+				runKey.Close();
+				localMachine.Close();
 			}
 			catch (Exception e)
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DigitalDBA.GUI;
@@ -52,6 +53,11 @@ namespace DigitalDBA.Tests
 			MDB mdb = Helpers.AddDatabase(Helpers.NewDatabase(dir, "Sales.mdb"), dir);
 			frmMain main = new frmMain();
 			main.Show();
+			Assert.Empty(Helpers.Answering(DialogResult.Yes, delegate
+			{
+				Helpers.Field<MenuItem>(main, "contextMenuItemEditDB").PerformClick();
+				Helpers.Field<MenuItem>(main, "contextMenuItemRemoveDb").PerformClick();
+			}));
 			Helpers.Field<ListView>(main, "lvDatabases").Items.Cast<ListViewItem>().Single(i => i.Text == mdb.MDBID.ToString()).Selected = true;
 
 			Assert.Equal(new[] { "Are you sure you want to remove this database?" }, Helpers.Answering(DialogResult.Yes, delegate
@@ -78,6 +84,8 @@ namespace DigitalDBA.Tests
 
 			Helpers.Field<TextBox>(dialog, "txtDBFilePath").Text = Helpers.RandomBytes(dir, "Bad.mdb");
 			Assert.StartsWith("Unable to complete the connection.", Helpers.Answering(DialogResult.OK, Helpers.Field<Button>(dialog, "btnTestConnection").PerformClick).Single());
+			Helpers.Field<TabControl>(dialog, "tabControl1").SelectedIndex = 2;
+			Assert.StartsWith("An error occurred.", Helpers.Answering(DialogResult.OK, Helpers.Field<Button>(dialog, "btnExecute").PerformClick).Single());
 			dialog.Close();
 		}
 
@@ -138,6 +146,22 @@ namespace DigitalDBA.Tests
 		[Fact]
 		public void TheSchedulerRunsADueEnabledTaskOnceAndNotADisabledOne()
 		{
+			Thread worker = new Thread(DBA.Run);
+			Thread manager = new Thread(TaskManager.Run);
+			worker.Start();
+			manager.Start();
+
+			// First a hundred stored tasks are read again and again, as each edit reads them,
+			// while the scheduler walks them.
+			BackupMDBTask stored = Helpers.StoredBackupTask();
+			FreshProgramFiles.Sql(Path.Combine(Application.StartupPath, "Config.mdb"), "WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 99) INSERT INTO Tasks (TaskName, TaskType, DbID, Frequency, Period, StartDate, StartTime, FailureCount, Enabled) SELECT 'Backup ' || i, '" + Backup + "', @id, 1, 'Days', '2026-01-01 00:00:00', '2026-01-01 02:00:00', 0, 0 FROM n", stored.AccessDB.MDBID);
+			for (DateTime end = DateTime.Now.AddSeconds(4); DateTime.Now < end; )
+			{
+				TaskList.LoadFromConfigFile();
+			}
+			MDBList.RemoveMDB(stored.AccessDB);
+			TaskList.LoadFromConfigFile();
+
 			string dir = Helpers.NewFolder();
 			MDB mdb = new MDB(Helpers.NewDatabase(dir, "Sales.mdb"));
 			mdb.BackupLocation = dir;
@@ -155,10 +179,6 @@ namespace DigitalDBA.Tests
 				tasks[i].Complete += delegate { runs[n]++; };
 				TaskList.Tasks.Add(tasks[i]);
 			}
-			Thread worker = new Thread(DBA.Run);
-			Thread manager = new Thread(TaskManager.Run);
-			worker.Start();
-			manager.Start();
 			Thread.Sleep(6000);
 			manager.Abort();
 			worker.Abort();
@@ -236,12 +256,25 @@ namespace DigitalDBA.Tests
 		public void MainWindowListsDatabasesAndTasksAndDisablesATask()
 		{
 			string dir = Helpers.NewFolder();
+			FreshProgramFiles.Sql(Path.Combine(Application.StartupPath, "Config.mdb"), "INSERT INTO MDBs (DBName, FilePath, Secure, DBSecurity, ZipBackup, AutoRepair, NumberOfBackups) VALUES ('Gone', '" + Path.Combine(dir, "Gone.mdb") + "', 0, 0, 0, 0, 3)");
 			MDB mdb = Helpers.AddDatabase(Helpers.NewDatabase(dir, "Sales.mdb"), dir);
 			ITask backup = TaskList.GetTaskByDatabaseAndType(mdb, Backup);
 			frmMain main = new frmMain();
 			main.Show();
+			ListView databases = Helpers.Field<ListView>(main, "lvDatabases");
 
-			Assert.Contains(Helpers.Field<ListView>(main, "lvDatabases").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "Sales.mdb" && i.Text == mdb.MDBID.ToString());
+			// A database whose file has gone is listed, and so are those after it.
+			Assert.Contains(databases.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "Gone");
+			Assert.Contains(databases.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "Sales.mdb" && i.Text == mdb.MDBID.ToString());
+
+			// Sorted by name, descending, and read again, each row keeps its own name.
+			for (int click = 0; click < 2; click++)
+			{
+				typeof(frmMain).GetMethod("lvDatabases_ColumnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { databases, new ColumnClickEventArgs(1) });
+			}
+			MDBList.UpdateMDB(mdb);
+			Assert.All(databases.Items.Cast<ListViewItem>(), i => Assert.Equal(MDBList.GetMDBByID(Convert.ToInt32(i.Text)).DBName, i.SubItems[1].Text));
+
 			ListViewItem row = Helpers.Field<ListView>(main, "lvTasks").Items.Cast<ListViewItem>().Single(i => i.Text == backup.TaskID.ToString());
 			Assert.Equal("Backup Sales.mdb", row.SubItems[1].Text);
 			Helpers.Field<MenuItem>(main, "menuItemSTasks").PerformClick();

@@ -125,6 +125,10 @@ namespace DigitalDBA.GUI
         private TextBox txtCompactNotifyFailure;
         private ErrorProvider errorProvider1;
         /// <summary>
+        /// The boxes whose text failed validation. OK is enabled again only when none is left.
+        /// </summary>
+        private System.Collections.Hashtable invalidBoxes = new System.Collections.Hashtable();
+        /// <summary>
         /// Change handlers mark nothing dirty until this is true. Controls filled during
         /// construction therefore do not count as user edits. The parameterless constructor never
         /// sets it, so all dirty flags stay false there, and Add mode in btnOK_Click does not read
@@ -407,7 +411,8 @@ namespace DigitalDBA.GUI
         #region Destination Object Fill Methods
         /// <summary>
         /// Copies the database tab into this.mdb. A non-numeric backup copy count throws at the
-        /// conversion, and then Secure below is not updated.
+        /// conversion, and then Secure below is not updated; its box is validated as the
+        /// frequencies are, so such a count disables OK.
         /// </summary>
         private void FillMDB()
         {
@@ -650,8 +655,9 @@ namespace DigitalDBA.GUI
             this.chkMonitorDatabase.Checked = true;
             // Parse yields today's date at that time. Only the time of day is used later, when the
             // task start time is built.
-            this.dtCompactStartTime.Value = DateTime.Parse("2:00:00 AM");
-            this.dtBackupTime.Value = DateTime.Parse("2:30:00 AM");
+            // The invariant culture reads "AM" in any culture, also one that has no AM designator.
+            this.dtCompactStartTime.Value = DateTime.Parse("2:00:00 AM", System.Globalization.CultureInfo.InvariantCulture);
+            this.dtBackupTime.Value = DateTime.Parse("2:30:00 AM", System.Globalization.CultureInfo.InvariantCulture);
             this.txtBackupLocation.Text = Option.DefaultBackupLocation;
         }
 
@@ -1182,6 +1188,7 @@ namespace DigitalDBA.GUI
             this.txtBackupCopies.TabIndex = 14;
             this.txtBackupCopies.Text = "5";
             this.txtBackupCopies.TextChanged += new System.EventHandler(this.setMDBDirty);
+            this.txtBackupCopies.Validating += new System.ComponentModel.CancelEventHandler(this.txtBackupFrequency_Validating);
             // 
             // label19
             // 
@@ -2579,8 +2586,7 @@ namespace DigitalDBA.GUI
         }
 
         /// <summary>
-        /// Success is reported whenever Execute returns without throwing. The task's result is not
-        /// looked at here.
+        /// Same flow as the backup and compact runs: FailureCount decides the message.
         /// </summary>
         private void btnExecute_Click(object sender, System.EventArgs e)
         {
@@ -2590,7 +2596,14 @@ namespace DigitalDBA.GUI
                 FillMDB();
                 FillMonitorTask();
                 checkmdbtask.Execute();
-                MessageBox.Show("Task completed successfully.");
+                if (this.checkmdbtask.FailureCount == 0)
+                {
+                    MessageBox.Show("Task completed successfully.");
+                }
+                else
+                {
+                    MessageBox.Show("An error occurred.  " + checkmdbtask.Result.AdditionalInformation);
+                }
             }
             catch (Exception ex)
             {
@@ -2663,7 +2676,8 @@ namespace DigitalDBA.GUI
                 int i = Int32.Parse(tb.Text);
                 this.errorProvider1.SetError(tb, "");
                 this.lblErrorHelp.Text = "";
-                this.btnOK.Enabled = true;
+                this.invalidBoxes.Remove(tb);
+                this.btnOK.Enabled = this.invalidBoxes.Count == 0;
             }
             catch
             {
@@ -2671,6 +2685,7 @@ namespace DigitalDBA.GUI
                 {
                     this.errorProvider1.SetError(tb, "Please enter a valid integer.");
                     this.lblErrorHelp.Text = "Please enter a valid integer.";
+                    this.invalidBoxes[tb] = true;
                     this.btnOK.Enabled = false;
                 }
             }
@@ -2687,7 +2702,8 @@ namespace DigitalDBA.GUI
             {
                 this.errorProvider1.SetError(tb, "");
                 this.lblErrorHelp.Text = "";
-                this.btnOK.Enabled = true;
+                this.invalidBoxes.Remove(tb);
+                this.btnOK.Enabled = this.invalidBoxes.Count == 0;
                 }
             else
             {
@@ -2695,6 +2711,7 @@ namespace DigitalDBA.GUI
                 {
                     this.errorProvider1.SetError(tb, "Invalid Email Address: " + invalidEmail);
                     this.lblErrorHelp.Text = "Invalid Email Address: " + invalidEmail;
+                    this.invalidBoxes[tb] = true;
                     this.btnOK.Enabled = false;
                 }
             }

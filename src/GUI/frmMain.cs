@@ -72,9 +72,11 @@ namespace DigitalDBA.GUI
 		private System.Windows.Forms.Label lblEnterLicenseLink;
 
 		/// <summary>
-		/// -1 matches no column, so the first header click always sorts ascending.
+		/// The sort columns of the database and the task list; -1 matches no column, so the first
+		/// header click on a list always sorts ascending.
 		/// </summary>
 		private int sortColumn = -1;
+		private int taskSortColumn = -1;
 
 		private MDBList MDBList = new MDBList();
 
@@ -94,15 +96,8 @@ namespace DigitalDBA.GUI
 			Application.Idle += new EventHandler(OnIdle);
 
 			LoadDatabaseView();
+			// This also hooks into the tasks' events
 			LoadTaskView();
-
-			// Hook into the tasks' events
-			foreach(ITask e in TaskList.Tasks)
-			{
-				e.Start += new EventHandler(task_Started);
-				e.Complete += new EventHandler(task_Completed);
-				e.Abort += new EventHandler(task_Aborted);
-			}
 
 			// Hook into the task collection events
 			TaskList.TaskAdded += new EventHandler(TaskList_TaskAdded);
@@ -773,9 +768,10 @@ namespace DigitalDBA.GUI
 		{
 			try
 			{
-				// When NextTask is null, the exception is swallowed and the status bar keeps its
-				// previous text.
-				statusBar1.Panels[0].Text =  "Next task: " + TaskList.NextTask.TaskName + " will begin at " + TaskList.NextTask.DueDate.ToString();
+				// With no scheduled task the status bar is left blank, as at start.
+				statusBar1.Panels[0].Text = "";
+				if (TaskList.NextTask != null)
+					statusBar1.Panels[0].Text =  "Next task: " + TaskList.NextTask.TaskName + " will begin at " + TaskList.NextTask.DueDate.ToString();
 			}
 			catch(Exception)
 			{
@@ -852,16 +848,12 @@ namespace DigitalDBA.GUI
 			{
 				lvDatabases.BeginUpdate();
 				lvDatabases.Items.Clear();
-				int i = 0;
 				foreach(MDB e in MDBList.MDBs)
 				{
 					// The first column holds the ID, which is hidden by its zero width. EditDB and
 					// RemoveDB read it back with Convert.ToInt32, so it must stay first and
-					// numeric.
-					lvDatabases.Items.Add(e.MDBID.ToString());
-					lvDatabases.Items[i].SubItems.Add(e.DBName);
-					lvDatabases.Items[i].SubItems.Add(e.PhysicalFile.FullName);
-					i++;
+					// numeric. Each row is added whole, so a sorted list places it by its own texts.
+					lvDatabases.Items.Add(new ListViewItem(new string[] { e.MDBID.ToString(), e.DBName, e.PhysicalFile.FullName }));
 				}
 
 				AlternateListViewColors(ref lvDatabases);
@@ -899,17 +891,18 @@ namespace DigitalDBA.GUI
 			{
 				lvTasks.BeginUpdate();
 				lvTasks.Items.Clear();
-				int i = 0;
 				foreach(ITask t in TaskList.Tasks)
 				{
-					lvTasks.Items.Add(t.TaskID.ToString());
-					lvTasks.Items[i].SubItems.Add(t.TaskName);
-					lvTasks.Items[i].SubItems.Add(t.DueDate.ToString());
-					lvTasks.Items[i].SubItems.Add(t.Enabled.ToString());
+					lvTasks.Items.Add(new ListViewItem(new string[] { t.TaskID.ToString(), t.TaskName, t.DueDate.ToString(), t.Enabled.ToString() }));
 
+					// Hook into the task's events once: a reload meets the same tasks again, and
+					// tasks added or read since have none of these handlers yet.
+					t.Start -= new EventHandler(task_Started);
 					t.Start += new EventHandler(task_Started);
-
-					i++;
+					t.Complete -= new EventHandler(task_Completed);
+					t.Complete += new EventHandler(task_Completed);
+					t.Abort -= new EventHandler(task_Aborted);
+					t.Abort += new EventHandler(task_Aborted);
 				}
 
 				AlternateListViewColors(ref lvTasks);
@@ -925,7 +918,7 @@ namespace DigitalDBA.GUI
 		{
 			try
 			{
-				lvDatabases.BeginUpdate();
+				lV.BeginUpdate();
 				int i = 0;
 				Color alternateColor = System.Drawing.Color.White;
 				Color color = System.Drawing.Color.FromKnownColor(KnownColor.ControlLight);
@@ -944,7 +937,7 @@ namespace DigitalDBA.GUI
 					}
 					i++;
 				}
-				lvDatabases.EndUpdate();
+				lV.EndUpdate();
 			}
 			catch(Exception ex)
 			{
@@ -1057,8 +1050,9 @@ namespace DigitalDBA.GUI
 
 		private void EditDB()
 		{
-			// A row must be selected. SelectedItems[0] throws when nothing is selected, and
-			// nothing here catches it.
+			// The context menu opens with no row selected too; then there is nothing to edit.
+			if (lvDatabases.SelectedItems.Count == 0)
+				return;
 			AddMDB frmAdd = new AddMDB( (MDBList.GetMDBByID( Convert.ToInt32(lvDatabases.SelectedItems[0].Text))));
 			frmAdd.FormMode = FormMode.Edit;
 			frmAdd.ShowDialog();
@@ -1067,7 +1061,9 @@ namespace DigitalDBA.GUI
 		private void RemoveDB()
 		{
 			// The database is removed only after Yes. The list is redrawn by the MDBRemoved
-			// handler, not here.
+			// handler, not here. With no row selected there is nothing to remove.
+			if (lvDatabases.SelectedItems.Count == 0)
+				return;
 			if(MessageBox.Show("Are you sure you want to remove this database?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				MDBList.RemoveMDB(MDBList.GetMDBByID( Convert.ToInt32(lvDatabases.SelectedItems[0].Text)));
@@ -1117,7 +1113,9 @@ namespace DigitalDBA.GUI
 		private void EditTask()
 		{
 			// Tasks are edited in the same AddMDB dialog, given the ITask found by the hidden ID
-			// column.
+			// column; with no row selected there is nothing to edit.
+			if (lvTasks.SelectedItems.Count == 0)
+				return;
 			AddMDB frmAdd = new AddMDB((TaskList.GetTaskByID( Convert.ToInt32(lvTasks.SelectedItems[0].Text))));
 			frmAdd.FormMode = FormMode.Edit;
 			frmAdd.ShowDialog();
@@ -1286,10 +1284,10 @@ namespace DigitalDBA.GUI
 			try
 			{
 				// Determine whether the column is the same as the last column clicked.
-				if (e.Column != sortColumn) 
+				if (e.Column != taskSortColumn) 
 				{
 					// Set the sort column to the new column.
-					sortColumn = e.Column;
+					taskSortColumn = e.Column;
 					// Set the sort order to ascending by default.		
 					lvTasks.Sorting = SortOrder.Ascending;
 				} 

@@ -16,7 +16,7 @@ namespace DigitalDBA.Task
 		/// <param name="taskName">Specific name of the task to refer to.</param>
 		public BackupMDBTask(string taskName)
 		{
-
+			taskname = taskName;
 		}
 
 

@@ -31,7 +31,8 @@ namespace DigitalDBA.Task
 		#region Constructor
 		
 		public CompactMDBTask(string taskName)
-		{			
+		{
+			taskname = taskName;
 		}
 		
 		#endregion
@@ -100,13 +101,14 @@ namespace DigitalDBA.Task
 				psi.Arguments = args;
 				Process p1 = Process.Start(psi);
 				p1.WaitForExit();
+				int exitCode = p1.ExitCode;
+				p1.Close();
 
 				// Check to see if the JetComp routine was successful
 				// If not abort the task
-				if (p1.ExitCode != 0)
+				if (exitCode != 0)
 					throw new System.ApplicationException("Unsuccessful attempt to compact and repair database");
 				
-				p1.Close();
 													
 				// Now copy the repaired mdb back over the original mdb file if the backup procedure was successful
 				if (backup.Result.ResultValue == TaskResultValue.Ok)

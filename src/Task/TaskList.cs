@@ -56,7 +56,7 @@ namespace DigitalDBA.Task
 			{
 				try
 				{
-					TaskList.Tasks.Sort();
+					lock (Tasks.SyncRoot) TaskList.Tasks.Sort();
 					for (int i = 0; i < TaskList.Tasks.Count; i++)
 					{
 						if (((ITask) TaskList.Tasks[i]).Enabled)
@@ -78,10 +78,11 @@ namespace DigitalDBA.Task
 		
 		public static void LoadFromConfigFile()
 		{						
-			TaskList.Tasks.Clear();
 			IDbCommand cmd = null;
 			lock (connLock) 
+			lock (Tasks.SyncRoot)
 			{							
+				TaskList.Tasks.Clear();
 				try
 				{
 					if (conn.State==ConnectionState.Connecting) System.Threading.Thread.Sleep(200);
@@ -153,8 +154,8 @@ namespace DigitalDBA.Task
 					DataTools.AddParameter(cmd,"parDbID",DbType.Int32).Value = newTask.AccessDB.MDBID;
 					DataTools.AddParameter(cmd,"parFrequency",DbType.Int32).Value = newTask.TaskSchedule.Frequency;							
 					DataTools.AddParameter(cmd,"parPeriod",DbType.String).Value = newTask.TaskSchedule.Period.ToString();							
-					DataTools.AddParameter(cmd,"parStartDate",DbType.DateTime).Value = "#"+newTask.TaskSchedule.StartDate.ToString()+"#";
-					DataTools.AddParameter(cmd,"parStartTime",DbType.DateTime).Value = "#"+newTask.TaskSchedule.StartTime+"#";							
+					DataTools.AddParameter(cmd,"parStartDate",DbType.DateTime).Value = newTask.TaskSchedule.StartDate;
+					DataTools.AddParameter(cmd,"parStartTime",DbType.DateTime).Value = newTask.TaskSchedule.StartTime;							
 					DataTools.AddParameter(cmd,"parFailureCount",DbType.Int32).Value = newTask.FailureCount;
 					DataTools.AddParameter(cmd,"parEnabled",DbType.Boolean).Value = newTask.Enabled;					
 					cmd.ExecuteNonQuery();	
@@ -164,7 +165,7 @@ namespace DigitalDBA.Task
 
 					newTask.TaskID = theLastId;
 															
-					TaskList.Tasks.Add(newTask);				
+					lock (Tasks.SyncRoot) TaskList.Tasks.Add(newTask);
 					newTask.Abort+=new EventHandler(DigitalDBA.Notification.NotificationManager.task_Abort);
 					newTask.Complete+=new EventHandler(DigitalDBA.Notification.NotificationManager.task_Complete);
 					newTask.Abort+=new EventHandler(DigitalDBA.Task.TaskManager.task_Abort);

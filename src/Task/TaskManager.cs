@@ -25,16 +25,21 @@ namespace DigitalDBA.Task
 					lock(nexttaskLock)
 					{
 						ts = TimeSpan.Zero;
-						foreach (ITask t in TaskList.Tasks)						
+						// TaskList changes the list on other threads under its SyncRoot, so the walk
+						// takes it too.
+						lock (TaskList.Tasks.SyncRoot)
 						{
-							ts = t.DueDate - DateTime.Now;
-
-							// Run this task if it is enabled and the queue doesn't already have
-							// it in the queue. If the time has passed in the duedate it goes in automatically
-							// since the difference between duedate and now would be negative
-							if ((ts.TotalSeconds<2) && (t.Enabled) && !DBA.ToDoQueue.Contains(t))
+							foreach (ITask t in TaskList.Tasks)						
 							{
-								DBA.AddToQueue(t);
+								ts = t.DueDate - DateTime.Now;
+
+								// Run this task if it is enabled and the queue doesn't already have
+								// it in the queue. If the time has passed in the duedate it goes in automatically
+								// since the difference between duedate and now would be negative
+								if ((ts.TotalSeconds<2) && (t.Enabled) && !DBA.ToDoQueue.Contains(t))
+								{
+									DBA.AddToQueue(t);
+								}
 							}
 						}
 						System.Threading.Thread.Sleep(1500);

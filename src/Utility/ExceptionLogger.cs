@@ -30,8 +30,10 @@ namespace DigitalDBA.Utility
 					writer = new StreamWriter(exceptionLogFile, true);
 				}
 
-				writer.WriteLine(ex.StackTrace + DateTime.Now.ToString() + " " + ex.TargetSite + " " + ex.Source + " " + ex.Message + writer.NewLine);
-				writer.Close();
+				using (writer)
+				{
+					writer.WriteLine(ex.StackTrace + DateTime.Now.ToString() + " " + ex.TargetSite + " " + ex.Source + " " + ex.Message + writer.NewLine);
+				}
 			} 
 			catch (Exception) 
 			{				
@@ -55,8 +57,10 @@ namespace DigitalDBA.Utility
 			
 			try 
 			{
-				writer.WriteLine(DateTime.Now.ToString() + " " + ex + writer.NewLine);
-				writer.Close();
+				using (writer)
+				{
+					writer.WriteLine(DateTime.Now.ToString() + " " + ex + writer.NewLine);
+				}
 			} 
 			catch (Exception) 
 			{				
