@@ -127,7 +127,7 @@ namespace DigitalDBA.Task
 			{
 				Utility.ExceptionLogger.Log(e);
 				failurecount = failurecount + 1;
-				Result.AdditionalInformation = Result.AdditionalInformation + e.Message.ToString();
+				Result.AdditionalInformation = Result.AdditionalInformation + e.Message;
 				Result.ResultValue = TaskResultValue.Error;
 				this.Status = TaskStatus.Aborted;
 			}
@@ -176,7 +176,7 @@ namespace DigitalDBA.Task
 
 		#endregion
 		
-		#region Acessor Members
+		#region Accessor Members
 
 		public string TaskName
 		{

@@ -118,7 +118,7 @@ namespace DigitalDBA.Task
 			{
 				Utility.ExceptionLogger.Log(e);
 				failurecount = failurecount + 1;
-				Result.AdditionalInformation = Result.AdditionalInformation + e.Message.ToString();
+				Result.AdditionalInformation = Result.AdditionalInformation + e.Message;
 				Result.ResultValue = TaskResultValue.Error;
 				this.Status = TaskStatus.Aborted;
 			}
@@ -138,7 +138,7 @@ namespace DigitalDBA.Task
 
 		#endregion
 		
-		#region Acessor Members
+		#region Accessor Members
 
 		public string TaskName
 		{

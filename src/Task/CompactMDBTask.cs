@@ -73,36 +73,30 @@ namespace DigitalDBA.Task
 				backup.Execute();
 
 				string jetCompFile = Application.StartupPath +  "\\JetComp.exe";
-				bool dbsecured = this.AccessDB.Secure;
-				bool mdbsecured = this.AccessDB.DBSecurity;
-				string workgroupFile = this.AccessDB.WorkGroupFile;
-				string wrkgUser = this.AccessDB.WorkGroupUser;
-				string wrkgUsrPwd = this.AccessDB.WorkGroupUserPassword;
-				string dbPwd = this.AccessDB.DBPassword;
 				string jetDBFormat = "v4";
 				string sourceMDB = this.AccessDB.PhysicalFile.FullName;
-				string tempString = DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
-				string outputMDB = this.AccessDB.PhysicalFile.FullName + "_Repaired_" + tempString + ".mdb";												
+				string timeStamp = DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
+				string outputMDB = this.AccessDB.PhysicalFile.FullName + "_Repaired_" + timeStamp + ".mdb";												
 				
 				string args = "-src: \"" + sourceMDB + "\" -dest: \"" + outputMDB + "\" -" + jetDBFormat;
-				if (dbsecured)
+				if (this.AccessDB.Secure)
 				{
-					args = args + " -u " + QuoteArgument(wrkgUser);
-					args = args + " -p " + QuoteArgument(wrkgUsrPwd);
-					args = args + " -y " + QuoteArgument(workgroupFile);
+					args = args + " -u " + QuoteArgument(this.AccessDB.WorkGroupUser);
+					args = args + " -p " + QuoteArgument(this.AccessDB.WorkGroupUserPassword);
+					args = args + " -y " + QuoteArgument(this.AccessDB.WorkGroupFile);
 				}
-				if (mdbsecured)
+				if (this.AccessDB.DBSecurity)
 				{
-					args = args + " -w " + QuoteArgument(dbPwd);
+					args = args + " -w " + QuoteArgument(this.AccessDB.DBPassword);
 				}
 
 				ProcessStartInfo psi = new ProcessStartInfo();
 				psi.FileName = jetCompFile;
 				psi.Arguments = args;
-				Process p1 = Process.Start(psi);
-				p1.WaitForExit();
-				int exitCode = p1.ExitCode;
-				p1.Close();
+				Process jetComp = Process.Start(psi);
+				jetComp.WaitForExit();
+				int exitCode = jetComp.ExitCode;
+				jetComp.Close();
 
 				// Check to see if the JetComp routine was successful
 				// If not abort the task
@@ -129,7 +123,7 @@ namespace DigitalDBA.Task
 			{
 				DigitalDBA.Utility.ExceptionLogger.Log(e);	
 				failurecount++;
-				Result.AdditionalInformation += e.Message.ToString();
+				Result.AdditionalInformation += e.Message;
 				Result.ResultValue = TaskResultValue.Error;
 				Status = TaskStatus.Aborted;
 			}

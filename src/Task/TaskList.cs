@@ -105,7 +105,7 @@ namespace DigitalDBA.Task
 							task.TaskSchedule.Frequency = Convert.ToInt32(reader["Frequency"]);
 							task.FailureCount = Convert.ToInt32(reader["FailureCount"]);
 							task.Enabled = Convert.ToBoolean(reader["Enabled"]);
-							task.TaskSchedule.Period = TimePeriodBuilder.TimePeriod(((string) reader["Period"]));
+							task.TaskSchedule.Period = TimePeriodBuilder.TimePeriod((string) reader["Period"]);
 							task.TaskSchedule.StartDate = Convert.ToDateTime(reader["StartDate"]);
 							task.TaskSchedule.StartTime = Convert.ToDateTime(reader["StartTime"]);																					
 							TaskList.Tasks.Add(task);

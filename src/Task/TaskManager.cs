@@ -77,7 +77,7 @@ namespace DigitalDBA.Task
 				    if ((task.Result.ResultValue==TaskResultValue.Error) && (task.AccessDB.AutoRepair))
 				    {
 					    CompactMDBTask repair = new CompactMDBTask("FixMDB");
-					    repair.AccessDB = ((CheckMDBTask) sender).AccessDB;
+					    repair.AccessDB = task.AccessDB;
 					    DBA.AddToQueue(repair);
 				    }
 			    }
