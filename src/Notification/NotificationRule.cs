@@ -20,7 +20,7 @@ namespace DigitalDBA.Notification
 
 		private int taskid;
 
-		private string eventname;
+		private string eventtype;
 		
 		private bool enabled;
 		private NotificationTemplate template = new NotificationTemplate();
@@ -67,8 +67,8 @@ namespace DigitalDBA.Notification
 	
 		public string EventType
 		{
-			get { return eventname; }
-			set { eventname = value; }
+			get { return eventtype; }
+			set { eventtype = value; }
 			
 		}
 		

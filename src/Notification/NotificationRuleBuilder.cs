@@ -14,7 +14,7 @@ namespace DigitalDBA.Notification
 
 		public static DigitalDBA.Task.TaskResultValue TaskResult
 		{
-			get { return (taskResult); }
+			get { return taskResult; }
 			set { taskResult = value; }
 		}
 	
@@ -37,7 +37,7 @@ namespace DigitalDBA.Notification
 		{
 			//An instance of a NotificationRule that will be returned by this method
 			//after it has been built
-			NotificationRule u = new NotificationRule();
+			NotificationRule rule = new NotificationRule();
 			
 			//Build NotificationRules based on the intended Task
 			switch(task.GetType().ToString())
@@ -47,25 +47,25 @@ namespace DigitalDBA.Notification
 				case "DigitalDBA.Task.CheckMDBTask":
 					if (taskResult == TaskResultValue.Ok)
 					{
-						u.RuleName = "Check Success";
-						u.Condition = "[ResultValue]=='Ok'";
+						rule.RuleName = "Check Success";
+						rule.Condition = "[ResultValue]=='Ok'";
 					}
 					else
 					{
-						u.RuleName = "Check Failure";
+						rule.RuleName = "Check Failure";
 						// Any result other than Ok gets the failure rule; FailureCount<=1 limits
 						// it to the first failure in a row.
-						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+						rule.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
 		
 					}
 					// EventType is the enum name of the result, for example "Ok" or "Error".
-					u.EventType = taskResult.ToString();
-					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
-					u.Template = new NotificationTemplate();
-					u.TaskID = task.TaskID;
+					rule.EventType = taskResult.ToString();
+					rule.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					rule.Template = new NotificationTemplate();
+					rule.TaskID = task.TaskID;
 					// Default rules are created disabled and send nothing until someone turns them
 					// on.
-					u.Enabled = false;
+					rule.Enabled = false;
 					break;
 				#endregion
 
@@ -74,20 +74,20 @@ namespace DigitalDBA.Notification
 				case "DigitalDBA.Task.BackupMDBTask":
 					if (taskResult == TaskResultValue.Ok)
 					{
-						u.RuleName = "Backup Success";
-						u.Condition = "[ResultValue]=='Ok'";
+						rule.RuleName = "Backup Success";
+						rule.Condition = "[ResultValue]=='Ok'";
 					}
 					else
 					{
-						u.RuleName = "Backup Failure";
-						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+						rule.RuleName = "Backup Failure";
+						rule.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
 		
 					}
-					u.EventType = taskResult.ToString();
-					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
-					u.Template = new NotificationTemplate();
-					u.TaskID = task.TaskID;
-					u.Enabled = false;
+					rule.EventType = taskResult.ToString();
+					rule.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					rule.Template = new NotificationTemplate();
+					rule.TaskID = task.TaskID;
+					rule.Enabled = false;
 					break;
 				#endregion
 
@@ -96,27 +96,27 @@ namespace DigitalDBA.Notification
 				case "DigitalDBA.Task.CompactMDBTask":
 					if (taskResult == TaskResultValue.Ok)
 					{
-						u.RuleName = "Compact Success";
-						u.Condition = "[ResultValue]=='Ok'";
+						rule.RuleName = "Compact Success";
+						rule.Condition = "[ResultValue]=='Ok'";
 					}
 					else
 					{
-						u.RuleName = "Compact Failure";
-						u.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
+						rule.RuleName = "Compact Failure";
+						rule.Condition = "[ResultValue]=='Error' [AND] [FailureCount]<=1";
 		
 					}
-					u.EventType = taskResult.ToString();
-					u.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
-					u.Template = new NotificationTemplate();
-					u.TaskID = task.TaskID;
-					u.Enabled = false;
+					rule.EventType = taskResult.ToString();
+					rule.Recipients = new string[] {DigitalDBA.Option.DefaultRecipientEmailAddress};
+					rule.Template = new NotificationTemplate();
+					rule.TaskID = task.TaskID;
+					rule.Enabled = false;
 					break;
 				#endregion
 					
 			}//end:switch
 			
 			//Return the created NotificationRule
-			return u;
+			return rule;
 			
 		}//Build()
 		#endregion

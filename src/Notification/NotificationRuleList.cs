@@ -92,7 +92,7 @@ namespace DigitalDBA.Notification
 			
 			//Open a connection to the database that contains the notification rules
 			//and store the returned collection in NotificationRules	
-			IDbCommand queryBookmark=null;		
+			IDbCommand queryNotificationRules=null;		
 			
 	
 			lock(connLock)
@@ -105,14 +105,14 @@ namespace DigitalDBA.Notification
 						conn.Open();
 					}
 	
-					queryBookmark=Mono.Data.ProviderFactory.CreateCommand(conn);
-					queryBookmark.CommandType = CommandType.StoredProcedure;
-					queryBookmark.CommandText = "qryNotificationRules";
+					queryNotificationRules=Mono.Data.ProviderFactory.CreateCommand(conn);
+					queryNotificationRules.CommandType = CommandType.StoredProcedure;
+					queryNotificationRules.CommandText = "qryNotificationRules";
 	
 					NotificationRule r=null;
 					
 					IDataReader dr = null;
-					using(dr = queryBookmark.ExecuteReader())
+					using(dr = queryNotificationRules.ExecuteReader())
 					{
 						while(dr.Read())
 						{
@@ -126,8 +126,7 @@ namespace DigitalDBA.Notification
 							// Recipients may be separated by commas or line breaks. A "\r\n" pair
 							// yields an empty entry between them, so "a@x\r\nb@x" gives three
 							// items, one empty.
-							string[] results = recipients.Split(splits);
-							r.Recipients = results;
+							r.Recipients = recipients.Split(splits);
 							r.TaskID = Convert.ToInt32(dr["TaskID"]);
 							r.EventType =  Convert.ToString(dr["EventType"]);
 							r.Enabled = Convert.ToBoolean(dr["Enabled"]);
@@ -197,8 +196,7 @@ namespace DigitalDBA.Notification
 						recipients = (recipients.Length > 0) ? recipients + "," + recipient : recipient;
 					}
 				
-					IDataParameter par = DataTools.AddParameter(doInsert,"parRecipients",DbType.String);
-					par.Value = par.Value + recipients;
+					DataTools.AddParameter(doInsert,"parRecipients",DbType.String).Value=recipients;
 				
 					DataTools.AddParameter(doInsert,"parTaskID",DbType.Int32).Value=newNotificationRule.TaskID;
 					DataTools.AddParameter(doInsert,"parEventType",DbType.String).Value=newNotificationRule.EventType;
@@ -271,13 +269,13 @@ namespace DigitalDBA.Notification
 					
 					
 					
-					IDataReader checkydb;
-					using(checkydb=queryLastRowInDatabase.ExecuteReader())
+					IDataReader reader;
+					using(reader=queryLastRowInDatabase.ExecuteReader())
 					{
-						checkydb.Read();
+						reader.Read();
 						// Read's return value is not checked, so an empty table raises an error
 						// that is logged, and 0 is returned.
-						ruleID = Convert.ToInt32(checkydb["RuleID"]);
+						ruleID = Convert.ToInt32(reader["RuleID"]);
 					}
 					
 					//Close the connection
@@ -342,8 +340,7 @@ namespace DigitalDBA.Notification
 						recipients = (recipients.Length > 0) ? recipients + "," + recipient : recipient;
 					}
 				
-					IDataParameter par = DataTools.AddParameter(doUpdate,"parRecipients",DbType.String);
-					par.Value = par.Value + recipients;
+					DataTools.AddParameter(doUpdate,"parRecipients",DbType.String).Value=recipients;
 				
 					DataTools.AddParameter(doUpdate,"parTaskID",DbType.Int32).Value=updatedNotificationRule.TaskID;
 					DataTools.AddParameter(doUpdate,"parEventType",DbType.String).Value=updatedNotificationRule.EventType;
