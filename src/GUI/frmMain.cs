@@ -22,9 +22,9 @@ namespace DigitalDBA.GUI
 		private System.Windows.Forms.ColumnHeader taskName;
 		private System.Windows.Forms.StatusBar statusBar1;
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
-		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem menuItemFile;
+		private System.Windows.Forms.MenuItem menuItemView;
+		private System.Windows.Forms.MenuItem menuItemHelp;
 		private System.Windows.Forms.ColumnHeader taskID;
 		private System.Windows.Forms.ColumnHeader nextRun;
 		private System.Windows.Forms.ColumnHeader DBID;
@@ -55,8 +55,8 @@ namespace DigitalDBA.GUI
 		private System.Windows.Forms.MenuItem menuItemSTasks;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ToolBar ToolbarTask;
-		private System.Windows.Forms.MenuItem menuItem6;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem menuItemNew;
+		private System.Windows.Forms.MenuItem menuItemClose;
 		private System.Windows.Forms.ToolBarButton disableTask;
 		private System.Windows.Forms.MenuItem menuItemDisableTask;
 		private System.Windows.Forms.ToolBarButton getHelpTasks;
@@ -66,8 +66,8 @@ namespace DigitalDBA.GUI
 		private System.Windows.Forms.MenuItem menuItemHelpContents;
 		private System.Windows.Forms.MenuItem menuItemHelpAbout;
 		private System.Windows.Forms.MenuItem menuItemHelpLicKey;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
+		private System.Windows.Forms.MenuItem menuItemTools;
+		private System.Windows.Forms.MenuItem menuItemOptions;
 		private System.Windows.Forms.Label lblBuyLink;
 		private System.Windows.Forms.Label lblEnterLicenseLink;
 
@@ -115,7 +115,7 @@ namespace DigitalDBA.GUI
 			// With no scheduled task the status bar is left blank.
 			if (TaskList.NextTask != null)
 			{
-				statusBar1.Panels[0].Text =  
+				statusBarPanel1.Text =  
 					"Next Task: " + TaskList.NextTask.TaskName 
 					+ " will begin at " 
 					+ TaskList.NextTask.DueDate.ToString();
@@ -188,15 +188,15 @@ namespace DigitalDBA.GUI
 			this.statusBar1 = new System.Windows.Forms.StatusBar();
 			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem6 = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.menuItemFile = new System.Windows.Forms.MenuItem();
+			this.menuItemNew = new System.Windows.Forms.MenuItem();
+			this.menuItemClose = new System.Windows.Forms.MenuItem();
+			this.menuItemView = new System.Windows.Forms.MenuItem();
 			this.menuItemDBs = new System.Windows.Forms.MenuItem();
 			this.menuItemSTasks = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.menuItemTools = new System.Windows.Forms.MenuItem();
+			this.menuItemOptions = new System.Windows.Forms.MenuItem();
+			this.menuItemHelp = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpLicKey = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpContents = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpAbout = new System.Windows.Forms.MenuItem();
@@ -521,7 +521,7 @@ namespace DigitalDBA.GUI
 			this.menuItemDisableTask.Index = 2;
 			this.menuItemDisableTask.Text = "Disable Task";
 			this.menuItemDisableTask.Visible = false;
-			this.menuItemDisableTask.Click += new System.EventHandler(this.menuItemDeleteTask_Click);
+			this.menuItemDisableTask.Click += new System.EventHandler(this.menuItemDisableTask_Click);
 			// 
 			// menuItemExecuteTask
 			// 
@@ -553,38 +553,38 @@ namespace DigitalDBA.GUI
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem1,
-																					  this.menuItem2,
-																					  this.menuItem4,
-																					  this.menuItem3});
+																					  this.menuItemFile,
+																					  this.menuItemView,
+																					  this.menuItemTools,
+																					  this.menuItemHelp});
 			// 
-			// menuItem1
+			// menuItemFile
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem6,
-																					  this.menuItem8});
-			this.menuItem1.Text = "&File";
+			this.menuItemFile.Index = 0;
+			this.menuItemFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					  this.menuItemNew,
+																					  this.menuItemClose});
+			this.menuItemFile.Text = "&File";
 			// 
-			// menuItem6
+			// menuItemNew
 			// 
-			this.menuItem6.Index = 0;
-			this.menuItem6.Text = "&New...";
-			this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
+			this.menuItemNew.Index = 0;
+			this.menuItemNew.Text = "&New...";
+			this.menuItemNew.Click += new System.EventHandler(this.menuItemNew_Click);
 			// 
-			// menuItem8
+			// menuItemClose
 			// 
-			this.menuItem8.Index = 1;
-			this.menuItem8.Text = "&Close";
-			this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+			this.menuItemClose.Index = 1;
+			this.menuItemClose.Text = "&Close";
+			this.menuItemClose.Click += new System.EventHandler(this.menuItemClose_Click);
 			// 
-			// menuItem2
+			// menuItemView
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuItemView.Index = 1;
+			this.menuItemView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuItemDBs,
 																					  this.menuItemSTasks});
-			this.menuItem2.Text = "&View";
+			this.menuItemView.Text = "&View";
 			// 
 			// menuItemDBs
 			// 
@@ -598,27 +598,27 @@ namespace DigitalDBA.GUI
 			this.menuItemSTasks.Text = "&Scheduled Tasks";
 			this.menuItemSTasks.Click += new System.EventHandler(this.menuItemSTasks_Click);
 			// 
-			// menuItem4
+			// menuItemTools
 			// 
-			this.menuItem4.Index = 2;
-			this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem5});
-			this.menuItem4.Text = "&Tools";
+			this.menuItemTools.Index = 2;
+			this.menuItemTools.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					  this.menuItemOptions});
+			this.menuItemTools.Text = "&Tools";
 			// 
-			// menuItem5
+			// menuItemOptions
 			// 
-			this.menuItem5.Index = 0;
-			this.menuItem5.Text = "&Options...";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.menuItemOptions.Index = 0;
+			this.menuItemOptions.Text = "&Options...";
+			this.menuItemOptions.Click += new System.EventHandler(this.menuItemOptions_Click);
 			// 
-			// menuItem3
+			// menuItemHelp
 			// 
-			this.menuItem3.Index = 3;
-			this.menuItem3.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuItemHelp.Index = 3;
+			this.menuItemHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuItemHelpLicKey,
 																					  this.menuItemHelpContents,
 																					  this.menuItemHelpAbout});
-			this.menuItem3.Text = "&Help";
+			this.menuItemHelp.Text = "&Help";
 			// 
 			// menuItemHelpLicKey
 			// 
@@ -636,7 +636,7 @@ namespace DigitalDBA.GUI
 			// 
 			this.menuItemHelpAbout.Index = 2;
 			this.menuItemHelpAbout.Text = "&About Digital DBA";
-			this.menuItemHelpAbout.Click += new System.EventHandler(this.menuItem4_Click);
+			this.menuItemHelpAbout.Click += new System.EventHandler(this.menuItemHelpAbout_Click);
 			// 
 			// toolBarButton1
 			// 
@@ -685,7 +685,7 @@ namespace DigitalDBA.GUI
 			try
 			{
 				// See if we are already running
-				string myProcess = System.Diagnostics.Process.GetCurrentProcess().ProcessName.ToString();
+				string myProcess = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
 				System.Diagnostics.Process[] myProcesses = System.Diagnostics.Process.GetProcessesByName(myProcess);
 				// GetProcessesByName also returns this process, so an upper bound above 0 means at
 				// least one other copy is running. For example, two matching processes give an
@@ -754,7 +754,7 @@ namespace DigitalDBA.GUI
 			{
 				// A sender that is not an ITask throws here, and the catch ignores it.
 				ITask t = (ITask) sender;
-				statusBar1.Panels[0].Text =  "Executing task: " + t.TaskName;
+				statusBarPanel1.Text =  "Executing task: " + t.TaskName;
 				// Forces an immediate repaint so the text appears even if the UI thread stays busy
 				// while the task runs.
 				this.statusBar1.Update();
@@ -769,9 +769,9 @@ namespace DigitalDBA.GUI
 			try
 			{
 				// With no scheduled task the status bar is left blank, as at start.
-				statusBar1.Panels[0].Text = "";
+				statusBarPanel1.Text = "";
 				if (TaskList.NextTask != null)
-					statusBar1.Panels[0].Text =  "Next task: " + TaskList.NextTask.TaskName + " will begin at " + TaskList.NextTask.DueDate.ToString();
+					statusBarPanel1.Text =  "Next task: " + TaskList.NextTask.TaskName + " will begin at " + TaskList.NextTask.DueDate.ToString();
 			}
 			catch(Exception)
 			{
@@ -783,7 +783,7 @@ namespace DigitalDBA.GUI
 			try
 			{
 				ITask t = (ITask) sender;
-				statusBar1.Panels[0].Text =  "Task: " + t.TaskName + " was aborted due to an unexpected error.";
+				statusBarPanel1.Text =  "Task: " + t.TaskName + " was aborted due to an unexpected error.";
 			}
 			catch(Exception)
 			{
@@ -822,18 +822,17 @@ namespace DigitalDBA.GUI
 			// Whenever idle, enable/disable certain toolbar buttons
 			try
 			{
-				// The indexes below depend on designer button order. In toolbarDB, 1 is Edit and 2
-				// is Remove. In ToolbarTask, 0 is Edit, 1 is Disable and 2 is Execute. Add and
-				// Help stay enabled. Reordering the buttons breaks this mapping.
+				// Edit and Remove follow the database selection, and Edit, Disable and Execute the
+				// task selection. Add and Help stay enabled.
 				if(toolbarDB.Buttons.Count > 0 && ToolbarTask.Buttons.Count > 0)
 				{
 
-					toolbarDB.Buttons[1].Enabled = lvDatabases.SelectedItems.Count > 0;
-					toolbarDB.Buttons[2].Enabled = lvDatabases.SelectedItems.Count > 0;
+					editDB.Enabled = lvDatabases.SelectedItems.Count > 0;
+					deleteDatabase.Enabled = lvDatabases.SelectedItems.Count > 0;
 
-					ToolbarTask.Buttons[0].Enabled = lvTasks.SelectedItems.Count > 0;
-					ToolbarTask.Buttons[1].Enabled = lvTasks.SelectedItems.Count > 0;
-					ToolbarTask.Buttons[2].Enabled = lvTasks.SelectedItems.Count > 0;
+					editTask.Enabled = lvTasks.SelectedItems.Count > 0;
+					disableTask.Enabled = lvTasks.SelectedItems.Count > 0;
+					executeTask.Enabled = lvTasks.SelectedItems.Count > 0;
 				}
 			}
 			catch(Exception ex)
@@ -848,12 +847,12 @@ namespace DigitalDBA.GUI
 			{
 				lvDatabases.BeginUpdate();
 				lvDatabases.Items.Clear();
-				foreach(MDB e in MDBList.MDBs)
+				foreach(MDB mdb in MDBList.MDBs)
 				{
 					// The first column holds the ID, which is hidden by its zero width. EditDB and
 					// RemoveDB read it back with Convert.ToInt32, so it must stay first and
 					// numeric. Each row is added whole, so a sorted list places it by its own texts.
-					lvDatabases.Items.Add(new ListViewItem(new string[] { e.MDBID.ToString(), e.DBName, e.PhysicalFile.FullName }));
+					lvDatabases.Items.Add(new ListViewItem(new string[] { mdb.MDBID.ToString(), mdb.DBName, mdb.PhysicalFile.FullName }));
 				}
 
 				AlternateListViewColors(ref lvDatabases);
@@ -869,14 +868,14 @@ namespace DigitalDBA.GUI
 		{
 			// Location fills what the Name column leaves. For example, a 676 px list with Name at
 			// 208 gives 676 - 208 - 5 = 463. The zero-width ID column adds nothing.
-			lvDatabases.Columns[2].Width = lvDatabases.Width - lvDatabases.Columns[1].Width - 5;
+			DBLocation.Width = lvDatabases.Width - DBName.Width - 5;
 		}
 
 		private void SetTasksViewColumnWidth()
 		{
 			// Task Name takes the remaining width. For example, 672 - 274 (Next Run) - 60
 			// (Enabled) - 5 = 333.
-			lvTasks.Columns[1].Width = lvTasks.Width - lvTasks.Columns[2].Width - lvTasks.Columns[3].Width - 5;
+			taskName.Width = lvTasks.Width - nextRun.Width - colEnabled.Width - 5;
 		}
 
 		private void SetColumnWidths(object sender, System.EventArgs e)
@@ -1053,7 +1052,7 @@ namespace DigitalDBA.GUI
 			// The context menu opens with no row selected too; then there is nothing to edit.
 			if (lvDatabases.SelectedItems.Count == 0)
 				return;
-			AddMDB frmAdd = new AddMDB( (MDBList.GetMDBByID( Convert.ToInt32(lvDatabases.SelectedItems[0].Text))));
+			AddMDB frmAdd = new AddMDB(MDBList.GetMDBByID( Convert.ToInt32(lvDatabases.SelectedItems[0].Text)));
 			frmAdd.FormMode = FormMode.Edit;
 			frmAdd.ShowDialog();
 		}
@@ -1116,7 +1115,7 @@ namespace DigitalDBA.GUI
 			// column; with no row selected there is nothing to edit.
 			if (lvTasks.SelectedItems.Count == 0)
 				return;
-			AddMDB frmAdd = new AddMDB((TaskList.GetTaskByID( Convert.ToInt32(lvTasks.SelectedItems[0].Text))));
+			AddMDB frmAdd = new AddMDB(TaskList.GetTaskByID( Convert.ToInt32(lvTasks.SelectedItems[0].Text)));
 			frmAdd.FormMode = FormMode.Edit;
 			frmAdd.ShowDialog();
 		}
@@ -1166,7 +1165,7 @@ namespace DigitalDBA.GUI
 			EditTask();
 		}
 
-		private void menuItemDeleteTask_Click(object sender, System.EventArgs e)
+		private void menuItemDisableTask_Click(object sender, System.EventArgs e)
 		{
 			DisableTask();
 		}
@@ -1244,7 +1243,7 @@ namespace DigitalDBA.GUI
 		}
 		#endregion
 
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void menuItemHelpAbout_Click(object sender, System.EventArgs e)
 		{
 			frmAbout about = new frmAbout();
 			about.ShowDialog();
@@ -1260,12 +1259,12 @@ namespace DigitalDBA.GUI
 			tabControl1.SelectedTab = this.tabScheduledTasks;
 		}
 
-		private void menuItem6_Click(object sender, System.EventArgs e)
+		private void menuItemNew_Click(object sender, System.EventArgs e)
 		{
 			AddDB();
 		}
 
-		private void menuItem8_Click(object sender, System.EventArgs e)
+		private void menuItemClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
@@ -1328,7 +1327,7 @@ namespace DigitalDBA.GUI
 			System.Diagnostics.Process.Start("http://www.vendor-shop.example/purchase/digitaldba");
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e) {
+		private void menuItemOptions_Click(object sender, System.EventArgs e) {
 			SetOption so = new SetOption();
 			so.ShowDialog();
 		}
