@@ -29,7 +29,7 @@ namespace DigitalDBA.GUI
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.TextBox textBox6;
+        private System.Windows.Forms.TextBox txtDBPassword;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.Label lblHintTitle;
@@ -191,8 +191,6 @@ namespace DigitalDBA.GUI
             {
                 InitializeComponent();
 
-                int i = mdb.MDBID;
-
                 this.mdb = mdb;
 
                 // The lookup is by full type name, so these strings must match the task classes'
@@ -226,19 +224,15 @@ namespace DigitalDBA.GUI
                 switch (task.GetType().ToString())
                 {
                     case "DigitalDBA.Task.BackupMDBTask":
-                        // Tab indices follow the order the pages are added in InitializeComponent:
-                        // 0 database information, 1 backup, 2 monitor, 3 compact and repair.
-                        tabControl1.SelectedTab = tabControl1.TabPages[1];
+                        tabControl1.SelectedTab = tabPageBackup;
                         break;
                     case "DigitalDBA.Task.CheckMDBTask":
-                        tabControl1.SelectedTab = tabControl1.TabPages[2];
+                        tabControl1.SelectedTab = tabPageMonitor;
                         break;
                     case "DigitalDBA.Task.CompactMDBTask":
-                        tabControl1.SelectedTab = tabControl1.TabPages[3];
+                        tabControl1.SelectedTab = tabPageCompactAndRepair;
                         break;
                 }
-
-                int i = task.AccessDB.MDBID;
 
                 mdb = task.AccessDB;
 
@@ -295,7 +289,7 @@ namespace DigitalDBA.GUI
                 this.txtWkgpFilePath.Text = mdb.WorkGroupFile;
                 this.txtWkgpUserName.Text = mdb.WorkGroupUser;
                 this.txtWkgpUserPassword.Text = mdb.WorkGroupUserPassword;
-                this.textBox6.Text = mdb.DBPassword;
+                this.txtDBPassword.Text = mdb.DBPassword;
                 this.chkRepairIfCorrupt.Checked = mdb.AutoRepair;
                 this.txtBackupCopies.Text = mdb.NumberOfBackups.ToString();
                 this.txtBackupLocation.Text = mdb.BackupLocation;
@@ -424,8 +418,8 @@ namespace DigitalDBA.GUI
                 this.mdb.WorkGroupFile = this.txtWkgpFilePath.Text;
                 this.mdb.WorkGroupUser = this.txtWkgpUserName.Text;
                 this.mdb.WorkGroupUserPassword = this.txtWkgpUserPassword.Text;
-                this.mdb.DBPassword = this.textBox6.Text;
-                this.mdb.DBSecurity = this.textBox6.Text.Length > 0;
+                this.mdb.DBPassword = this.txtDBPassword.Text;
+                this.mdb.DBSecurity = this.txtDBPassword.Text.Length > 0;
                 this.mdb.BackupLocation = this.txtBackupLocation.Text;
                 this.mdb.NumberOfBackups = Convert.ToInt32(this.txtBackupCopies.Text);
 
@@ -455,7 +449,7 @@ namespace DigitalDBA.GUI
                 compactmdbtask.AccessDB = this.mdb;
                 compactmdbtask.TaskName = "Compact " + mdb.DBName;
                 compactmdbtask.Enabled = this.chkCompactAndRepair.Checked;
-                compactmdbtask.TaskSchedule.Frequency = Convert.ToInt32(NullToZero(txtCompactFrequency.Text));
+                compactmdbtask.TaskSchedule.Frequency = NullToZero(txtCompactFrequency.Text);
                 compactmdbtask.TaskSchedule.Period = (TimePeriod)cboCompactPeriod.SelectedItem;
                 compactmdbtask.TaskSchedule.StartDate = this.dtCompactStartDate.Value.Date;
                 // The date comes from the date picker and the time of day from the time picker.
@@ -472,7 +466,7 @@ namespace DigitalDBA.GUI
                 backupmdbtask.AccessDB = this.mdb;
                 backupmdbtask.TaskName = "Backup " + mdb.DBName;
                 backupmdbtask.Enabled = this.chkBackupDatabase.Checked;
-                backupmdbtask.TaskSchedule.Frequency = Convert.ToInt32(NullToZero(txtBackupFrequency.Text));
+                backupmdbtask.TaskSchedule.Frequency = NullToZero(txtBackupFrequency.Text);
                 backupmdbtask.TaskSchedule.Period = (TimePeriod)cboBackupPeriod.SelectedItem;
                 backupmdbtask.TaskSchedule.StartDate = this.dtBackupDate.Value.Date;
                 backupmdbtask.TaskSchedule.StartTime = backupmdbtask.TaskSchedule.StartDate.Date + this.dtBackupTime.Value.TimeOfDay;
@@ -490,7 +484,7 @@ namespace DigitalDBA.GUI
             {
                 checkmdbtask.AccessDB = this.mdb;
                 checkmdbtask.TaskName = "Monitor " + mdb.DBName;
-                checkmdbtask.TaskSchedule.Frequency = Convert.ToInt32(NullToZero(txtFrequency.Text));
+                checkmdbtask.TaskSchedule.Frequency = NullToZero(txtFrequency.Text);
                 checkmdbtask.TaskSchedule.Period = (TimePeriod)cboPeriod.SelectedItem;
                 checkmdbtask.Enabled = chkMonitorDatabase.Checked;
                 checkmdbtask.TaskSchedule.StartDate = this.dtCompactStartDate.Value.Date;
@@ -520,12 +514,10 @@ namespace DigitalDBA.GUI
                     this.monitorsuccessnotificationrule = NotificationRuleBuilder.Build();
                 }
 
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.monitorsuccessnotificationrule.Enabled = this.chkOnMonitorSuccessNotify.Checked;
                 // Split on an empty box gives one empty recipient, not an empty array. Addresses
                 // after the first keep the space that follows each comma.
-                this.monitorsuccessnotificationrule.Recipients = this.txtMonitorSuccessNotify.Text.Split(c);
+                this.monitorsuccessnotificationrule.Recipients = this.txtMonitorSuccessNotify.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -543,10 +535,8 @@ namespace DigitalDBA.GUI
                     this.monitorfailurenotificationrule = NotificationRuleBuilder.Build();
                 }
 
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.monitorfailurenotificationrule.Enabled = this.chkOnMonitorFailure.Checked;
-                this.monitorfailurenotificationrule.Recipients = this.txtMonitorFailureNotify.Text.Split(c);
+                this.monitorfailurenotificationrule.Recipients = this.txtMonitorFailureNotify.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -565,10 +555,8 @@ namespace DigitalDBA.GUI
                     this.compactfailurenotificationrule = NotificationRuleBuilder.Build();
                 }
 
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.compactfailurenotificationrule.Enabled = this.chkOnCompactFailureNotify.Checked;
-                this.compactfailurenotificationrule.Recipients = this.txtCompactNotifyFailure.Text.Split(c);
+                this.compactfailurenotificationrule.Recipients = this.txtCompactNotifyFailure.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -586,10 +574,8 @@ namespace DigitalDBA.GUI
                     this.compactsuccessnotificationrule = NotificationRuleBuilder.Build();
                 }
 
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.compactsuccessnotificationrule.Enabled = this.chkOnCompactSuccessNotify.Checked;
-                this.compactsuccessnotificationrule.Recipients = this.txtCompactNotifySuccess.Text.Split(c);
+                this.compactsuccessnotificationrule.Recipients = this.txtCompactNotifySuccess.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -607,10 +593,8 @@ namespace DigitalDBA.GUI
                     this.backupfailurenotificationrule = NotificationRuleBuilder.Build();
 
                 }
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.backupfailurenotificationrule.Enabled = this.chkOnBackupFailure.Checked;
-                this.backupfailurenotificationrule.Recipients = this.txtBackupNotifyFailure.Text.Split(c);
+                this.backupfailurenotificationrule.Recipients = this.txtBackupNotifyFailure.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -628,10 +612,8 @@ namespace DigitalDBA.GUI
                     this.backupsuccessnotificationrule = NotificationRuleBuilder.Build();
                 }
 
-                string s = ",";
-                char[] c = s.ToCharArray();
                 this.backupsuccessnotificationrule.Enabled = this.chkOnBackupSuccess.Checked;
-                this.backupsuccessnotificationrule.Recipients = this.txtBackupNotifySuccess.Text.Split(c);
+                this.backupsuccessnotificationrule.Recipients = this.txtBackupNotifySuccess.Text.Split(',');
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -701,7 +683,7 @@ namespace DigitalDBA.GUI
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.textBox6 = new System.Windows.Forms.TextBox();
+            this.txtDBPassword = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.lblHintDetail = new System.Windows.Forms.Label();
@@ -963,7 +945,7 @@ namespace DigitalDBA.GUI
             // 
             // groupBox1
             // 
-            this.groupBox1.Controls.Add(this.textBox6);
+            this.groupBox1.Controls.Add(this.txtDBPassword);
             this.groupBox1.Controls.Add(this.label6);
             this.groupBox1.Location = new System.Drawing.Point(8, 272);
             this.groupBox1.Name = "groupBox1";
@@ -972,16 +954,16 @@ namespace DigitalDBA.GUI
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Database Password";
             // 
-            // textBox6
+            // txtDBPassword
             // 
-            this.textBox6.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.textBox6.Location = new System.Drawing.Point(128, 21);
-            this.textBox6.Name = "textBox6";
-            this.textBox6.Size = new System.Drawing.Size(176, 20);
-            this.textBox6.TabIndex = 0;
-            this.textBox6.Text = "";
-            this.textBox6.TextChanged += new System.EventHandler(this.setMDBDirty);
-            this.textBox6.Enter += new System.EventHandler(this.textBox6_Enter);
+            this.txtDBPassword.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.txtDBPassword.Location = new System.Drawing.Point(128, 21);
+            this.txtDBPassword.Name = "txtDBPassword";
+            this.txtDBPassword.Size = new System.Drawing.Size(176, 20);
+            this.txtDBPassword.TabIndex = 0;
+            this.txtDBPassword.Text = "";
+            this.txtDBPassword.TextChanged += new System.EventHandler(this.setMDBDirty);
+            this.txtDBPassword.Enter += new System.EventHandler(this.txtDBPassword_Enter);
             // 
             // label6
             // 
@@ -1206,7 +1188,7 @@ namespace DigitalDBA.GUI
             this.btnBrowseDirectory.Size = new System.Drawing.Size(64, 23);
             this.btnBrowseDirectory.TabIndex = 13;
             this.btnBrowseDirectory.Text = "Browse...";
-            this.btnBrowseDirectory.Click += new System.EventHandler(this.button6_Click);
+            this.btnBrowseDirectory.Click += new System.EventHandler(this.btnBrowseDirectory_Click);
             // 
             // txtBackupLocation
             // 
@@ -1292,7 +1274,7 @@ namespace DigitalDBA.GUI
             this.txtBackupNotifySuccess.Size = new System.Drawing.Size(152, 20);
             this.txtBackupNotifySuccess.TabIndex = 1;
             this.txtBackupNotifySuccess.Text = "";
-            this.txtBackupNotifySuccess.Validating += new System.ComponentModel.CancelEventHandler(this.txtNotifySuccess_Validating);
+            this.txtBackupNotifySuccess.Validating += new System.ComponentModel.CancelEventHandler(this.txtBackupNotifySuccess_Validating);
             this.txtBackupNotifySuccess.TextChanged += new System.EventHandler(this.setBackupSuccessDirty);
             this.txtBackupNotifySuccess.Enter += new System.EventHandler(this.txtBackupNotifySuccess_Enter);
             // 
@@ -1961,7 +1943,7 @@ namespace DigitalDBA.GUI
             this.lblHintDetail.Text = "This entry is only required if your database has Workgroup security applied.  This should be the password which goes with the user name entered above.";
         }
 
-        private void textBox6_Enter(object sender, System.EventArgs e)
+        private void txtDBPassword_Enter(object sender, System.EventArgs e)
         {
             this.lblHintTitle.Text = "Database Password";
             this.lblHintDetail.Text = "This entry is only required if your database has a database password applied.  If you need to enter a single password only (no user name), you may have a database password applied.";
@@ -2066,15 +2048,13 @@ namespace DigitalDBA.GUI
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                string s = ",";
-                char[] c = s.ToCharArray();
                 // The split does not trim, so addresses after the first are sent with a leading
                 // space.
-                Notification.NotificationManager.SendTestNotification(((TextBox)obj).Text.Split(c));
+                Notification.NotificationManager.SendTestNotification(((TextBox)obj).Text.Split(','));
             }
             catch (Exception ex)
             {
-                MessageBox.Show("An error occurred during the attempt to send the email.  " + ex.Message.ToString());
+                MessageBox.Show("An error occurred during the attempt to send the email.  " + ex.Message);
             }
             finally
             {
@@ -2467,8 +2447,7 @@ namespace DigitalDBA.GUI
 
         /// <summary>
         /// The header text depends on FormMode, so FormMode must be set before the form is shown.
-        /// Each task tab's enabled state is then applied from its checkbox: 1 backup, 2 monitor, 3
-        /// compact.
+        /// Each task tab's enabled state is then applied from its checkbox.
         /// </summary>
         private void AddMDB_Load(object sender, System.EventArgs e)
         {
@@ -2483,9 +2462,9 @@ namespace DigitalDBA.GUI
                     this.lblHeader.Text = "Edit Access Database"; 
                 }
                 // Set up for the current situation...
-                this.CheckChanged(this.chkBackupDatabase, this.tabControl1.TabPages[1]);
-                this.CheckChanged(this.chkMonitorDatabase, this.tabControl1.TabPages[2]);
-                this.CheckChanged(this.chkCompactAndRepair, this.tabControl1.TabPages[3]);                
+                this.CheckChanged(this.chkBackupDatabase, this.tabPageBackup);
+                this.CheckChanged(this.chkMonitorDatabase, this.tabPageMonitor);
+                this.CheckChanged(this.chkCompactAndRepair, this.tabPageCompactAndRepair);                
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
         }
@@ -2498,7 +2477,7 @@ namespace DigitalDBA.GUI
         {
             try
             {
-                this.CheckChanged((CheckBox)sender, this.tabControl1.TabPages[2]);
+                this.CheckChanged((CheckBox)sender, this.tabPageMonitor);
                 setMonitorDirty(chkMonitorDatabase, null);
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
@@ -2508,7 +2487,7 @@ namespace DigitalDBA.GUI
         {
             try
             {
-                this.CheckChanged((CheckBox)sender, this.tabControl1.TabPages[1]);
+                this.CheckChanged((CheckBox)sender, this.tabPageBackup);
                 setBackupDirty(chkBackupDatabase, null);
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
@@ -2518,7 +2497,7 @@ namespace DigitalDBA.GUI
         {
             try
             {
-                this.CheckChanged((CheckBox)sender, this.tabControl1.TabPages[3]);
+                this.CheckChanged((CheckBox)sender, this.tabPageCompactAndRepair);
                 setCompactDirty(chkCompactAndRepair, null);
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
@@ -2538,11 +2517,11 @@ namespace DigitalDBA.GUI
         /// the task can be switched back on. "lblEnable" labels are shown only while the task is
         /// off. Controls inside group boxes follow their group box.
         /// </summary>
-        private void CheckChanged(CheckBox cb, TabPage tb)
+        private void CheckChanged(CheckBox cb, TabPage page)
         {
             try
             {
-                foreach (Control c in tb.Controls)
+                foreach (Control c in page.Controls)
                 {
                     // Every direct child of a task tab needs a Name of at least 9 characters. A
                     // shorter name throws in Substring, and the empty catch then ends the loop
@@ -2571,7 +2550,7 @@ namespace DigitalDBA.GUI
         /// Browses for the backup folder. The location is stored on the database, not the backup
         /// task, which is why its box marks the database dirty.
         /// </summary>
-        private void button6_Click(object sender, System.EventArgs e)
+        private void btnBrowseDirectory_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -2640,7 +2619,7 @@ namespace DigitalDBA.GUI
             validateEmailBox((TextBox)sender);
         }
 
-        private void txtNotifySuccess_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        private void txtBackupNotifySuccess_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             validateEmailBox((TextBox)sender);
         }
@@ -2673,7 +2652,7 @@ namespace DigitalDBA.GUI
         {
             try
             {
-                int i = Int32.Parse(tb.Text);
+                Int32.Parse(tb.Text);
                 this.errorProvider1.SetError(tb, "");
                 this.lblErrorHelp.Text = "";
                 this.invalidBoxes.Remove(tb);
@@ -2729,11 +2708,9 @@ namespace DigitalDBA.GUI
             {
                 // Lowercasing first lets the pattern list only a-z.
                 email = email.ToLower();
-                string s = ",";
-                char[] c = s.ToCharArray();
                 string[] emails;
                 Regex validate = new Regex(@"^\+?[a-z0-9](([-+.]|[_]+)?[a-z0-9]+)*@([a-z0-9]+(\.|\-))+[a-z]{2,6}$");
-                emails = email.Split(c);
+                emails = email.Split(',');
                 foreach (string address in emails)
                 {
                     if (!validate.IsMatch(address.Trim()))
@@ -2799,6 +2776,6 @@ namespace DigitalDBA.GUI
             get { return this.formmode; }
             set { this.formmode = value; }
         }
-        #endregion Access Property Procedures
+        #endregion Accessor Property Procedures
     }
 }
