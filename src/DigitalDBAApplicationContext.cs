@@ -73,7 +73,7 @@ namespace DigitalDBA
 			//
 			this.monitorNotifyIcon.ContextMenu = this.monitorNotifyIconContextMenu;
 			this.monitorNotifyIcon.DoubleClick += new EventHandler(this.monitorNotifyIcon_DoubleClick);
-			this.monitorNotifyIcon.Icon = ((System.Drawing.Icon)(new Icon(typeof(DigitalDBAApplicationContext), "digitaldba.ico")));
+			this.monitorNotifyIcon.Icon = new Icon(typeof(DigitalDBAApplicationContext), "digitaldba.ico");
 			this.monitorNotifyIcon.Text = "Digital DBA";
 			this.monitorNotifyIcon.Visible = true;
 
