@@ -768,10 +768,12 @@ namespace DigitalDBA.GUI
 		{
 			try
 			{
-				// With no scheduled task the status bar is left blank, as at start.
+				// With no scheduled task the status bar is left blank, as at start. NextTask sorts the
+				// list, so it is read once.
+				ITask next = TaskList.NextTask;
 				statusBarPanel1.Text = "";
-				if (TaskList.NextTask != null)
-					statusBarPanel1.Text =  "Next task: " + TaskList.NextTask.TaskName + " will begin at " + TaskList.NextTask.DueDate.ToString();
+				if (next != null)
+					statusBarPanel1.Text =  "Next task: " + next.TaskName + " will begin at " + next.DueDate.ToString();
 			}
 			catch(Exception)
 			{

@@ -56,13 +56,18 @@ namespace DigitalDBA.Task
 			{
 				try
 				{
-					lock (Tasks.SyncRoot) TaskList.Tasks.Sort();
-					for (int i = 0; i < TaskList.Tasks.Count; i++)
+					// The walk stays under the lock with the sort, so a reload cannot empty the list
+					// between the two.
+					lock (Tasks.SyncRoot)
 					{
-						if (((ITask) TaskList.Tasks[i]).Enabled)
-							return (ITask) TaskList.Tasks[i];
+						TaskList.Tasks.Sort();
+						for (int i = 0; i < TaskList.Tasks.Count; i++)
+						{
+							if (((ITask) TaskList.Tasks[i]).Enabled)
+								return (ITask) TaskList.Tasks[i];
+						}
+						return null;
 					}
-					return null;
 				}
 				catch (Exception e)
 				{
